@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// Flicker: six fast random intensity changes about every 0 to 0.1 s, then dark for a random pause
+/// before the cycle repeats.
+/// </summary>
+public class LightControl : MonoBehaviour
+{
+    private Light light;
+    private int lightcount;
+    private float lighttimer;
+    private float counttimer;
+    private float setrandomvar;
+    private float setrandomvar2;
+    private float intensity;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        lightcount = 0;
+        light = GetComponent<Light>();                      
+        setrandomvar = Random.Range(0f, 0.1f);
+        setrandomvar2 = Random.Range(0f, 2f);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // The count runs 0 to 5 inclusive, so there are six flashes per burst.
+        if(lightcount <= 5)
+        {
+            lighttimer += Time.smoothDeltaTime;            
+            intensity = Random.Range(2f, 3f);
+            if(lighttimer >= setrandomvar)
+            {
+                light.intensity = intensity;
+                lighttimer = 0.0f;
+                lightcount++;
+            }            
+        }else{
+            counttimer += Time.smoothDeltaTime;
+            if(counttimer >= setrandomvar2)
+            {
+                // Only the first pause can last up to 2 s; later pauses are drawn from 0 to 1 s.
+                setrandomvar2 = Random.Range(0f, 1f);
+                light.intensity = 0;
+                lightcount = 0;
+                lighttimer = 0;
+                counttimer = 0;
+            }
+        }
+    }
+}

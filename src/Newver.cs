@@ -1,0 +1,21 @@
+using BNG;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Has no behaviour; both Unity callbacks are empty.
+/// </summary>
+public class Newver : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
