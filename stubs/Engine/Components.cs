@@ -1,0 +1,277 @@
+// Stand-in for Unity's built-in components, plain and without output: audio and animation play for
+// their clip's length, cameras, lights, renderers and materials hold their settings, particles hold
+// their modules, a NavMeshAgent walks straight to its destination and a VideoPlayer's time advances.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public float length { get; set; }
+        public AudioClip() { }
+        public AudioClip(string name, float length) { this.name = name; this.length = length; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        float startedAt = float.NegativeInfinity;
+        float playLength;
+        public AudioClip clip;
+        public float volume = 1, pitch = 1;
+        public bool loop, mute, playOnAwake = true;
+        public float time => isPlaying ? Time.time - startedAt : 0;
+
+        public bool isPlaying => enabled && gameObject.activeInHierarchy && (loop && playLength > 0 || Time.time - startedAt < playLength);
+        public void Play()
+        {
+            startedAt = Time.time;
+            playLength = clip == null ? 0 : clip.length;
+        }
+        public void Stop() => playLength = 0;
+        public void Pause() => Stop();
+        public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1);
+        public void PlayOneShot(AudioClip c, float volumeScale) { }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
+        internal override void OnEnableInternal() { if (playOnAwake && clip != null) Play(); }
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume = 1;
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length { get; set; }
+        public AnimationClip() { }
+        public AnimationClip(string name, float length) { this.name = name; this.length = length; }
+    }
+
+    public class AnimationState
+    {
+        public AnimationClip clip;
+        public string name;
+        public float speed = 1;
+        public float length => clip.length;
+        public float time;
+    }
+
+    public class Animation : Behaviour, IEnumerable
+    {
+        readonly List<AnimationState> states = new List<AnimationState>();
+        AnimationState playing;
+        float startedAt;
+        public AnimationClip clip;
+
+        public void AddClip(AnimationClip c, string newName) => states.Add(new AnimationState { clip = c, name = newName });
+        public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
+        public IEnumerator GetEnumerator() => states.GetEnumerator();
+        public int GetClipCount() => states.Count;
+
+        public bool Play()
+        {
+            AnimationState s = states.FirstOrDefault(x => x.clip == clip) ?? states.FirstOrDefault();
+            if (clip != null && (s == null || s.clip != clip)) { s = new AnimationState { clip = clip, name = clip.name }; states.Add(s); }
+            return Start(s);
+        }
+        public bool Play(string name) => Start(this[name]);
+        bool Start(AnimationState s)
+        {
+            if (s == null) return false;
+            playing = s;
+            startedAt = Time.time;
+            return true;
+        }
+        public void Stop() => playing = null;
+        public bool isPlaying => playing != null && enabled && gameObject.activeInHierarchy
+            && (Time.time - startedAt) * Mathf.Abs(playing.speed) < playing.clip.length;
+        public bool IsPlaying(string name) => isPlaying && playing.name == name;
+        public string playingName => isPlaying ? playing.name : null;
+    }
+
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        public float speed = 1;
+        public void SetBool(string name, bool value) => parameters[name] = value;
+        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
+        public void SetInteger(string name, int value) => parameters[name] = value;
+        public int GetInteger(string name) => parameters.TryGetValue(name, out object v) ? (int)v : 0;
+        public void SetFloat(string name, float value) => parameters[name] = value;
+        public float GetFloat(string name) => parameters.TryGetValue(name, out object v) ? (float)v : 0;
+        public void SetTrigger(string name) => parameters[name] = true;
+        public void Play(string stateName) => parameters["@state"] = stateName;
+    }
+
+    public class Camera : Behaviour
+    {
+        public int cullingMask = -1;
+        public float fieldOfView = 60, farClipPlane = 1000, nearClipPlane = 0.3f;
+        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
+    }
+
+    public enum LightType { Spot, Directional, Point }
+    public class Light : Behaviour
+    {
+        public float intensity = 1, range = 10, spotAngle = 30;
+        public Color color = Color.white;
+        public LightType type = LightType.Point;
+    }
+
+    public class Texture : Object { }
+    public class Texture2D : Texture { }
+    public class Sprite : Object
+    {
+        public Sprite() { }
+        public Sprite(string name) { this.name = name; }
+    }
+    public class Shader : Object { }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> props = new Dictionary<string, object>();
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+        public Texture mainTexture;
+        public Material() { }
+        public Material(string name) { this.name = name; }
+        public Material(Material source) { name = source.name; foreach (var p in source.props) props[p.Key] = p.Value; mainTexture = source.mainTexture; }
+        public void SetColor(string name, Color c) => props[name] = c;
+        public Color GetColor(string name) => props.TryGetValue(name, out object v) ? (Color)v : Color.white;
+        public void SetFloat(string name, float v) => props[name] = v;
+        public float GetFloat(string name) => props.TryGetValue(name, out object v) ? (float)v : 0;
+        public void EnableKeyword(string k) { }
+        public void DisableKeyword(string k) { }
+    }
+
+    public class Renderer : Component
+    {
+        Material own;
+        public bool enabled = true;
+        public Material sharedMaterial;
+        /// <summary>As in Unity, the first read gives this renderer its own copy of the shared material.</summary>
+        public Material material
+        {
+            get
+            {
+                if (own == null || own != sharedMaterial) own = sharedMaterial = sharedMaterial == null ? new Material() : new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" };
+                return own;
+            }
+            set { sharedMaterial = value; own = null; }
+        }
+        public Material[] materials { get => new[] { material }; set => material = value.FirstOrDefault(); }
+    }
+    public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer { }
+
+    public class TextMesh : Component
+    {
+        public string text = "";
+        public Color color = Color.white;
+    }
+
+    public class ParticleSystem : Component
+    {
+        bool playing;
+        MinMaxGradient start = new MinMaxGradient(Color.white);
+        bool emitting = true;
+        public MainModule main => new MainModule(this);
+        public EmissionModule emission => new EmissionModule(this);
+        public bool isPlaying => playing;
+        public void Play() => playing = true;
+        public void Stop() => playing = false;
+
+        public struct MinMaxGradient
+        {
+            public Color color;
+            public MinMaxGradient(Color c) { color = c; }
+            public static implicit operator MinMaxGradient(Color c) => new MinMaxGradient(c);
+        }
+        public struct MainModule
+        {
+            readonly ParticleSystem ps;
+            internal MainModule(ParticleSystem ps) { this.ps = ps; }
+            public MinMaxGradient startColor { get => ps.start; set => ps.start = value; }
+        }
+        public struct EmissionModule
+        {
+            readonly ParticleSystem ps;
+            internal EmissionModule(ParticleSystem ps) { this.ps = ps; }
+            public bool enabled { get => ps.emitting; set => ps.emitting = value; }
+        }
+    }
+}
+
+namespace UnityEngine.AI
+{
+    /// <summary>Walks its transform straight toward destination at speed while enabled.</summary>
+    public class NavMeshAgent : Behaviour
+    {
+        Vector3 target;
+        bool hasPath;
+        public float speed = 3.5f, angularSpeed = 120, acceleration = 8, stoppingDistance;
+        public bool isStopped, updateRotation = true;
+        public Vector3 destination { get => hasPath ? target : transform.position; set { target = value; hasPath = true; } }
+        public bool SetDestination(Vector3 d) { destination = d; return true; }
+        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, target) : 0;
+        public bool hasPathNow => hasPath;
+        public Vector3 velocity { get; private set; }
+        public void ResetPath() => hasPath = false;
+        public bool Warp(Vector3 p) { transform.position = p; return true; }
+
+        internal override void Tick()
+        {
+            velocity = Vector3.zero;
+            if (!hasPath || isStopped) return;
+            Vector3 before = transform.position;
+            Vector3 next = Vector3.MoveTowards(before, target, speed * Time.deltaTime);
+            if (updateRotation && next != before) transform.LookAt(new Vector3(next.x, before.y, next.z));
+            transform.position = next;
+            velocity = Time.deltaTime > 0 ? (next - before) / Time.deltaTime : Vector3.zero;
+        }
+    }
+
+    public class NavMeshObstacle : Behaviour
+    {
+        public bool carving;
+    }
+}
+
+namespace UnityEngine.Video
+{
+    /// <summary>Its time advances with the frames while it plays.</summary>
+    public class VideoPlayer : Behaviour
+    {
+        public double time;
+        public bool isPlaying { get; private set; }
+        public bool playOnAwake = true;
+        public void Play() => isPlaying = true;
+        public void Pause() => isPlaying = false;
+        public void Stop() { isPlaying = false; time = 0; }
+        internal override void OnEnableInternal() { if (playOnAwake) isPlaying = true; }
+        internal override void Tick() { if (isPlaying) time += Time.deltaTime; }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name { get; }
+        public int buildIndex { get; }
+        internal Scene(string name, int index) { this.name = name; buildIndex = index; }
+    }
+
+    public static class SceneManager
+    {
+        /// <summary>The load takes effect at the end of the frame.</summary>
+        public static void LoadScene(string name) => Engine.LoadScene(name);
+        public static void LoadScene(int index) => Engine.LoadScene(index);
+        public static AsyncOperation LoadSceneAsync(string name) => Engine.LoadSceneAsync(name);
+        public static AsyncOperation LoadSceneAsync(int index) => Engine.LoadSceneAsync(Engine.SceneName(index));
+        public static Scene GetActiveScene() => Engine.activeScene;
+    }
+}

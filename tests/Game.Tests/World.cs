@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Builds the few objects a test needs on the engine stand-in, joined as the scenes join them.</summary>
+static class World
+{
+    /// <summary>A fresh engine, PlayerPrefs and saves in a new temporary folder.</summary>
+    public static void Reset()
+    {
+        Engine.Reset();
+        Engine.DataFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Engine.AddScene("MainMenu", () => { });
+        Engine.AddScene("Loading", () => { });
+        Engine.AddScene("GameScene", () => { });
+    }
+
+    public static T Make<T>(string name, Transform parent = null) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    public static GameObject Obj(string name, Vector3 position = default, Transform parent = null)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        go.transform.localPosition = position;
+        return go;
+    }
+
+    /// <summary>GAMEMANAGER as the game scene has it: GameManager, FadeManager with its fade image, the kit's game manager and inventory.</summary>
+    public static FadeManager GameManagerObject()
+    {
+        GameObject gm = Obj("GAMEMANAGER");
+        gm.tag = "GameManager";
+        gm.AddComponent<GameManager>();
+        FadeManager fm = gm.AddComponent<FadeManager>();
+        HFPS_GameManager hfps = gm.AddComponent<HFPS_GameManager>();
+        hfps.inventoryScript = gm.AddComponent<Inventory>();
+        hfps.DeadPanel = Obj("DeadPanel");
+        hfps.DeadPanel.SetActive(false);
+        hfps.SaveNotification = Obj("SaveNotification");
+        hfps.SaveNotification.SetActive(false);
+        fm.tempimg = Make<Image>("FadeImage");
+        fm.FloorOnes = new GameObject[0];
+        fm.FloorTwos = new GameObject[0];
+        fm.FadeOutTime = 1.5f;
+        fm.FadeInTime = 1;
+        return fm;
+    }
+
+    /// <summary>The player with its kit controller, body collider, rigidbody and a trigger-ready box.</summary>
+    public static PlayerController Player(Vector3 position = default)
+    {
+        GameObject p = Obj("Player", position);
+        p.tag = "Player";
+        p.AddComponent<BoxCollider>();
+        p.AddComponent<Rigidbody>();
+        return p.AddComponent<PlayerController>();
+    }
+
+    /// <summary>Moves the object into the trigger and runs a frame so the physics step sees it.</summary>
+    public static void Enter(Component who, Component trigger)
+    {
+        who.transform.position = trigger.transform.position;
+        Engine.Step();
+    }
+
+    public static void Leave(Component who, Vector3 away)
+    {
+        who.transform.position = away;
+        Engine.Step();
+    }
+
+    public static Collider Trigger(string name, Vector3 position, Transform parent = null)
+    {
+        BoxCollider box = Make<BoxCollider>(name, parent);
+        box.transform.localPosition = position;
+        box.isTrigger = true;
+        return box;
+    }
+}
