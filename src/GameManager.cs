@@ -79,7 +79,7 @@ public class GameManager : MonoBehaviour {
 
     public bool isMap;
 
-    public bool[] isTrigger = new bool[7];
+    public bool[] isTrigger = new bool[8];
 
     public bool isLockerTxt;
     public bool isHideHint;

@@ -20,7 +20,7 @@ public class MissionManager : MonoBehaviour
     public List<string> checkList=new List<string>();
     public AudioClip[] MissionAudioClip=new AudioClip[2];
 
-    private void onEable()
+    private void OnEnable()
     {
         GetComponent<LanguageChanger>().LanguageChange();
     }
