@@ -85,8 +85,10 @@ namespace UnityEngine
         // ---- life cycle ----
         static bool IsLive => inStep && !building;
 
+        /// <summary>A component the host adds between frames, or a scene builder adds, wakes once its fields are set: at the next frame or the build's end.</summary>
         internal static void ComponentAdded(Component c)
         {
+            c.bornFrame = IsLive ? -1 : frame;
             if (IsLive && c.gameObject.activeInHierarchy) Awaken(c);
         }
 
@@ -114,7 +116,7 @@ namespace UnityEngine
                 {
                     if (nowActive)
                     {
-                        if (!c.awoken) { if (IsLive) Awaken(c); }
+                        if (!c.awoken) { if (IsLive || c.bornFrame != frame) Awaken(c); }
                         else if (c is Behaviour b && b.enabled && !b.enableCalled) { b.enableCalled = true; b.OnEnableInternal(); Call(b, "OnEnable", null); }
                     }
                     else Disable(c);

@@ -154,6 +154,7 @@ namespace UnityEngine
         public void SendMessage(string method, object value = null) => Engine.Send(gameObject, method, value);
 
         internal bool awoken, started;
+        internal int bornFrame = -1;
         internal Component ShallowCopy() => (Component)MemberwiseClone();
     }
 

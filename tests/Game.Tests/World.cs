@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -84,5 +85,28 @@ static class World
         box.transform.localPosition = position;
         box.isTrigger = true;
         return box;
+    }
+
+    public static Text Label(string text)
+    {
+        Text label = Make<Text>("LanguageLabel");
+        label.text = text;
+        return label;
+    }
+
+    /// <summary>The mission panel as the game scene holds it, with its LanguageChanger on the same object.</summary>
+    public static MissionManager MissionPanel(FadeManager fm, string language)
+    {
+        GameObject panel = Obj("MissionPanel");
+        panel.AddComponent<LanguageChanger>().LanguageSelect = Label(language).gameObject;
+        MissionManager missions = panel.AddComponent<MissionManager>();
+        missions.fm = fm;
+        missions.MissionTitle = Make<TextMeshProUGUI>("MissionTitle", panel.transform);
+        missions.MissionInfo = Make<TextMeshProUGUI>("MissionInfo", panel.transform).gameObject;
+        missions.MissionInfo.AddComponent<LocalizeedMission>();
+        missions.MissionSound = panel.AddComponent<AudioSource>();
+        missions.MissionAudioClip = new[] { new AudioClip("objective", 1), new AudioClip("title", 2) };
+        missions.waterfall = Obj("Waterfall");
+        return missions;
     }
 }
