@@ -161,7 +161,6 @@ static class Program
         fade.FadeOutTime = 1.5f;
         fade.FadeInTime = 1;
         fade.FloorOnes = new[] { Obj("FloorOneProps") };
-        fade.FloorTwos = new GameObject[0];
 
         GameObject body = Obj("Player");
         body.tag = "Player";

@@ -88,9 +88,33 @@ namespace UnityEngine
         /// <summary>A component the host adds between frames, or a scene builder adds, wakes once its fields are set: at the next frame or the build's end.</summary>
         internal static void ComponentAdded(Component c)
         {
+            if (c is MonoBehaviour) FillDefaults(c, 0);
             c.bornFrame = IsLive ? -1 : frame;
             if (IsLive && c.gameObject.activeInHierarchy) Awaken(c);
         }
+
+        /// <summary>As Unity's serializer does for a new script: empty strings, arrays and lists, and new serializable class instances.</summary>
+        static void FillDefaults(object target, int depth)
+        {
+            if (depth > 7) return;
+            for (Type t = target.GetType(); t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
+                    Type ft = f.FieldType;
+                    object v = f.GetValue(target);
+                    if (v == null)
+                    {
+                        v = ft == typeof(string) ? "" : ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0)
+                            : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) || SerializedClass(ft) ? Activator.CreateInstance(ft) : null;
+                        f.SetValue(target, v);
+                    }
+                    if (v != null && SerializedClass(ft)) FillDefaults(v, depth + 1);
+                }
+        }
+
+        static bool SerializedClass(Type t) => t.IsClass && !t.IsGenericType && t.Assembly != typeof(object).Assembly
+            && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null;
 
         static void Flush()
         {

@@ -60,6 +60,7 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
+    [Serializable]
     public class UnityEvent
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
@@ -69,6 +70,7 @@ namespace UnityEngine.Events
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
 
+    [Serializable]
     public class UnityEvent<T0>
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();

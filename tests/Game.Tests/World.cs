@@ -49,8 +49,6 @@ static class World
         hfps.SaveNotification = Obj("SaveNotification");
         hfps.SaveNotification.SetActive(false);
         fm.tempimg = Make<Image>("FadeImage");
-        fm.FloorOnes = new GameObject[0];
-        fm.FloorTwos = new GameObject[0];
         fm.FadeOutTime = 1.5f;
         fm.FadeInTime = 1;
         return fm;
