@@ -21,17 +21,15 @@ namespace UnityEngine
         float playLength;
         public AudioClip clip;
         public float volume = 1, pitch = 1;
-        public bool loop, mute, playOnAwake = true;
-        public float time => isPlaying ? Time.time - startedAt : 0;
+        public bool playOnAwake = true;
 
-        public bool isPlaying => enabled && gameObject.activeInHierarchy && (loop && playLength > 0 || Time.time - startedAt < playLength);
+        public bool isPlaying => enabled && gameObject.activeInHierarchy && Time.time - startedAt < playLength;
         public void Play()
         {
             startedAt = Time.time;
             playLength = clip == null ? 0 : clip.length;
         }
         public void Stop() => playLength = 0;
-        public void Pause() => Stop();
         public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1);
         public void PlayOneShot(AudioClip c, float volumeScale) { }
         public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
@@ -41,7 +39,6 @@ namespace UnityEngine
 
     public class AudioListener : Behaviour
     {
-        public static float volume = 1;
     }
 
     public class AnimationClip : Object
@@ -56,8 +53,6 @@ namespace UnityEngine
         public AnimationClip clip;
         public string name;
         public float speed = 1;
-        public float length => clip.length;
-        public float time;
     }
 
     public class Animation : Behaviour, IEnumerable
@@ -70,7 +65,6 @@ namespace UnityEngine
         public void AddClip(AnimationClip c, string newName) => states.Add(new AnimationState { clip = c, name = newName });
         public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
         public IEnumerator GetEnumerator() => states.GetEnumerator();
-        public int GetClipCount() => states.Count;
 
         public bool Play()
         {
@@ -90,7 +84,6 @@ namespace UnityEngine
         public bool isPlaying => playing != null && enabled && gameObject.activeInHierarchy
             && (Time.time - startedAt) * Mathf.Abs(playing.speed) < playing.clip.length;
         public bool IsPlaying(string name) => isPlaying && playing.name == name;
-        public string playingName => isPlaying ? playing.name : null;
     }
 
     public class Animator : Behaviour
@@ -102,49 +95,35 @@ namespace UnityEngine
         public void SetInteger(string name, int value) => parameters[name] = value;
         public int GetInteger(string name) => parameters.TryGetValue(name, out object v) ? (int)v : 0;
         public void SetFloat(string name, float value) => parameters[name] = value;
-        public float GetFloat(string name) => parameters.TryGetValue(name, out object v) ? (float)v : 0;
-        public void SetTrigger(string name) => parameters[name] = true;
-        public void Play(string stateName) => parameters["@state"] = stateName;
     }
 
     public class Camera : Behaviour
     {
         public int cullingMask = -1;
-        public float fieldOfView = 60, farClipPlane = 1000, nearClipPlane = 0.3f;
         public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
     }
 
-    public enum LightType { Spot, Directional, Point }
     public class Light : Behaviour
     {
-        public float intensity = 1, range = 10, spotAngle = 30;
+        public float intensity = 1;
         public Color color = Color.white;
-        public LightType type = LightType.Point;
     }
 
-    public class Texture : Object { }
-    public class Texture2D : Texture { }
     public class Sprite : Object
     {
         public Sprite() { }
         public Sprite(string name) { this.name = name; }
     }
-    public class Shader : Object { }
 
     public class Material : Object
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture;
         public Material() { }
         public Material(string name) { this.name = name; }
-        public Material(Material source) { name = source.name; foreach (var p in source.props) props[p.Key] = p.Value; mainTexture = source.mainTexture; }
+        public Material(Material source) { name = source.name; foreach (var p in source.props) props[p.Key] = p.Value; }
         public void SetColor(string name, Color c) => props[name] = c;
         public Color GetColor(string name) => props.TryGetValue(name, out object v) ? (Color)v : Color.white;
-        public void SetFloat(string name, float v) => props[name] = v;
-        public float GetFloat(string name) => props.TryGetValue(name, out object v) ? (float)v : 0;
-        public void EnableKeyword(string k) { }
-        public void DisableKeyword(string k) { }
     }
 
     public class Renderer : Component
@@ -162,7 +141,6 @@ namespace UnityEngine
             }
             set { sharedMaterial = value; own = null; }
         }
-        public Material[] materials { get => new[] { material }; set => material = value.FirstOrDefault(); }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
@@ -212,25 +190,16 @@ namespace UnityEngine.AI
     {
         Vector3 target;
         bool hasPath;
-        public float speed = 3.5f, angularSpeed = 120, acceleration = 8, stoppingDistance;
-        public bool isStopped, updateRotation = true;
+        public float speed = 3.5f;
         public Vector3 destination { get => hasPath ? target : transform.position; set { target = value; hasPath = true; } }
-        public bool SetDestination(Vector3 d) { destination = d; return true; }
-        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, target) : 0;
-        public bool hasPathNow => hasPath;
-        public Vector3 velocity { get; private set; }
-        public void ResetPath() => hasPath = false;
-        public bool Warp(Vector3 p) { transform.position = p; return true; }
 
         internal override void Tick()
         {
-            velocity = Vector3.zero;
-            if (!hasPath || isStopped) return;
+            if (!hasPath) return;
             Vector3 before = transform.position;
             Vector3 next = Vector3.MoveTowards(before, target, speed * Time.deltaTime);
-            if (updateRotation && next != before) transform.LookAt(new Vector3(next.x, before.y, next.z));
+            if (next != before) transform.LookAt(new Vector3(next.x, before.y, next.z));
             transform.position = next;
-            velocity = Time.deltaTime > 0 ? (next - before) / Time.deltaTime : Vector3.zero;
         }
     }
 
@@ -249,8 +218,6 @@ namespace UnityEngine.Video
         public bool isPlaying { get; private set; }
         public bool playOnAwake = true;
         public void Play() => isPlaying = true;
-        public void Pause() => isPlaying = false;
-        public void Stop() { isPlaying = false; time = 0; }
         internal override void OnEnableInternal() { if (playOnAwake) isPlaying = true; }
         internal override void Tick() { if (isPlaying) time += Time.deltaTime; }
     }

@@ -15,7 +15,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(Object obj, float at)> toDestroy = new List<(Object, float)>();
+        static readonly List<Object> toDestroy = new List<Object>();
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
@@ -263,26 +263,16 @@ namespace UnityEngine
             }
         }
 
-        internal static IEnumerator Later(MonoBehaviour owner, string method, float time)
-        {
-            yield return new WaitForSeconds(time);
-            Call(owner, method, null);
-        }
-
         // ---- destroy, clone, scenes ----
-        internal static void Destroy(Object obj, float t)
+        internal static void Destroy(Object obj)
         {
-            if (obj is null || obj.destroyed) return;
-            toDestroy.Add((obj, Time.time + t));
+            if (!(obj is null) && !obj.destroyed) toDestroy.Add(obj);
         }
 
         static void EndOfFrame()
         {
-            foreach (var d in toDestroy.Where(d => d.at <= Time.time + 1e-5f).ToList())
-            {
-                toDestroy.Remove(d);
-                DestroyNow(d.obj);
-            }
+            foreach (Object o in toDestroy.ToList()) DestroyNow(o);
+            toDestroy.Clear();
             foreach (AsyncOperation op in loads.ToList()) op.Tick();
             if (pendingScene != null)
             {
@@ -468,7 +458,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public sealed class WaitUntil : YieldInstruction
     {
         internal readonly Func<bool> predicate;

@@ -32,8 +32,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Engine.Clone(original, position, rotation, parent);
 
-        public static void Destroy(Object obj) => Engine.Destroy(obj, 0);
-        public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
+        public static void Destroy(Object obj) => Engine.Destroy(obj);
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -46,7 +45,6 @@ namespace UnityEngine
         public static Object[] FindObjectsOfType(Type type) => Engine.FindAll(type).ToArray();
     }
 
-    public enum Space { World, Self }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class GameObject : Object
@@ -112,8 +110,6 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
-        public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.Send(this, method, value);
 
         public static GameObject Find(string name)
@@ -129,8 +125,6 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindGameObjectWithTag(string tag) => Engine.Live().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Live().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
     }
 
     public class Component : Object
@@ -142,16 +136,12 @@ namespace UnityEngine
         public bool CompareTag(string t) => gameObject.tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
                 if (t.gameObject.GetComponent<T>() is T found && found != null) return found;
             return default;
         }
-        public void SendMessage(string method, object value = null) => Engine.Send(gameObject, method, value);
 
         internal bool awoken, started;
         internal int bornFrame = -1;
@@ -167,7 +157,6 @@ namespace UnityEngine
             get => on;
             set { if (on == value) return; on = value; Engine.EnabledChanged(this); }
         }
-        public bool isActiveAndEnabled => on && gameObject.activeInHierarchy;
         internal virtual void OnEnableInternal() { }
         internal virtual void Tick() { }
     }
@@ -175,14 +164,9 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) =>
-            StartCoroutine((IEnumerator)Engine.FindMethod(GetType(), methodName, 0).Invoke(this, null));
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.Holds(routine));
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.methodName == methodName);
         public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
-        public void Invoke(string methodName, float time) => StartCoroutine(Engine.Later(this, methodName, time));
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component, IEnumerable
@@ -241,9 +225,7 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
+        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -252,44 +234,17 @@ namespace UnityEngine
             return new Vector3(local.x / s.x, local.y / s.y, local.z / s.z);
         }
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
-        public void Translate(Vector3 t) => Translate(t, Space.Self);
-        public void Translate(Vector3 t, Space space) => position += space == Space.Self ? TransformDirection(t) : t;
+        public void Translate(Vector3 t) => position += TransformDirection(t);
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-        public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
-        public void Rotate(Vector3 euler, Space space)
-        {
-            if (space == Space.Self) localRotation = localRotation * Quaternion.Euler(euler);
-            else rotation = Quaternion.Euler(euler) * rotation;
-        }
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
+        public void Rotate(float x, float y, float z) => localRotation = localRotation * Quaternion.Euler(x, y, z);
         public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 point)
         {
             Vector3 d = point - position;
             if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
         }
-
-        new public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(false).FirstOrDefault();
-        new public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            List<T> found = new List<T>();
-            Collect(found, includeInactive);
-            return found.ToArray();
-        }
-        void Collect<T>(List<T> found, bool includeInactive)
-        {
-            if (!includeInactive && !gameObject.activeInHierarchy) return;
-            found.AddRange(gameObject.GetComponents<T>());
-            foreach (Transform c in children) c.Collect(found, includeInactive);
-        }
     }
 
-    public class RectTransform : Transform
-    {
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Vector2 sizeDelta;
-    }
+    public class RectTransform : Transform { }
 }

@@ -17,9 +17,7 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
         public static float fixedDeltaTime = 0.02f;
-        public static int frameCount => Engine.frame;
         public static float timeScale = 1;
 
         internal static void Advance(float dt)
@@ -47,10 +45,7 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static readonly Dictionary<int, bool> mouse = new Dictionary<int, bool>();
-        static readonly Dictionary<string, KeyCode> buttons = new Dictionary<string, KeyCode>
-        {
-            ["Jump"] = KeyCode.Space, ["Fire1"] = KeyCode.Mouse0, ["Fire2"] = KeyCode.Mouse1, ["Submit"] = KeyCode.Return, ["Cancel"] = KeyCode.Escape
-        };
+        static readonly Dictionary<string, KeyCode> buttons = new Dictionary<string, KeyCode> { ["Jump"] = KeyCode.Space };
 
         internal static void Press(KeyCode k) { if (held.Add(k)) down.Add(k); }
         internal static void Release(KeyCode k) { if (held.Remove(k)) up.Add(k); }
@@ -61,12 +56,8 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode k) => down.Contains(k);
         public static bool GetKeyUp(KeyCode k) => up.Contains(k);
         public static float GetAxis(string name) => axes.TryGetValue(name, out float v) ? v : 0;
-        public static float GetAxisRaw(string name) => GetAxis(name);
         public static bool GetButton(string name) => buttons.TryGetValue(name, out KeyCode k) && GetKey(k);
-        public static bool GetButtonDown(string name) => buttons.TryGetValue(name, out KeyCode k) && GetKeyDown(k);
         public static bool GetMouseButton(int button) => mouse.TryGetValue(button, out bool v) && v;
-        public static bool GetMouseButtonDown(int button) => GetMouseButton(button);
-        public static Vector2 mouseScrollDelta => new Vector2(0, GetAxis("Mouse ScrollWheel"));
     }
 
     public static class Debug
@@ -76,9 +67,6 @@ namespace UnityEngine
         public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogException(Exception e) => Console.WriteLine(e);
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
     public static class Application
@@ -86,10 +74,7 @@ namespace UnityEngine
         internal static bool quitRequested;
         public static string persistentDataPath { get { Directory.CreateDirectory(Engine.DataFolder); return Engine.DataFolder; } }
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string dataPath => AppContext.BaseDirectory;
-        public static bool isPlaying => true;
         public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
-        public static bool isQuitRequested => quitRequested;
     }
 
     /// <summary>Kept in PlayerPrefs.json in persistentDataPath, written on every change.</summary>
@@ -110,8 +95,6 @@ namespace UnityEngine
         public static int GetInt(string key, int def = 0) => Values.TryGetValue(key, out object v) && v is long l ? (int)l : def;
         public static float GetFloat(string key, float def = 0) => Values.TryGetValue(key, out object v) && (v is double || v is long) ? Convert.ToSingle(v) : def;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
     /// <summary>Unity's rules: public fields and [SerializeField] private fields, no properties.</summary>
@@ -134,7 +117,6 @@ namespace UnityEngine
         public static string ToJson(object obj) => JsonConvert.SerializeObject(obj, settings);
         public static string ToJson(object obj, bool prettyPrint) => JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
         public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, settings);
-        public static void FromJsonOverwrite(string json, object target) => JsonConvert.PopulateObject(json, target, settings);
     }
 
     public enum CursorLockMode { None, Locked, Confined }
@@ -147,9 +129,6 @@ namespace UnityEngine
     public static class RenderSettings
     {
         public static float fogEndDistance = 300;
-        public static float fogStartDistance;
-        public static bool fog;
-        public static Color fogColor;
     }
 
     public struct LayerMask
@@ -171,9 +150,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int min, int max) { } }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
@@ -181,7 +158,4 @@ namespace UnityEngine
         public RequireComponent(Type type) { m_Type0 = type; }
         public RequireComponent(Type type, Type type2) { m_Type0 = type; m_Type1 = type2; }
     }
-    [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 }

@@ -18,16 +18,11 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
     }
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture;
-    }
+    public class RawImage : MaskableGraphic { }
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
     public class Slider : Behaviour
     {
@@ -48,7 +43,6 @@ namespace TMPro
     {
         public string text = "";
         public TMP_FontAsset font;
-        public float fontSize = 36;
         public bool enableKerning = true;
     }
     public class TextMeshProUGUI : TMP_Text { }
@@ -65,7 +59,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
