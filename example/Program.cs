@@ -161,6 +161,7 @@ static class Program
         fade.FadeOutTime = 1.5f;
         fade.FadeInTime = 1;
         fade.FloorOnes = new[] { Obj("FloorOneProps") };
+        fade.func = FadeManager.function.Play;
 
         GameObject body = Obj("Player");
         body.tag = "Player";

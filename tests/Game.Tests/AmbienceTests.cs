@@ -37,15 +37,14 @@ public class AmbienceTests
         Light lamp = World.Make<Light>("Lamp");
         lamp.intensity = 1;
         lamp.gameObject.AddComponent<LightControl>();
-        Engine.Step();
-        List<float> seen = new List<float>();
+        List<float> seen = new List<float> { 1 };
         for (int i = 0; i < 400; i++)
         {
             Engine.Step(0.01f);
-            if (seen.Count == 0 || seen[seen.Count - 1] != lamp.intensity) seen.Add(lamp.intensity);
+            if (seen[seen.Count - 1] != lamp.intensity) seen.Add(lamp.intensity);
         }
         int dark = seen.IndexOf(0);
-        Assert.True(dark >= 6);
+        Assert.Equal(7, dark);
         for (int i = 1; i < dark; i++) Assert.InRange(seen[i], 2, 3);
         Assert.True(seen.Count > dark + 1);
         Assert.InRange(seen[dark + 1], 2, 3);

@@ -56,4 +56,27 @@ public class FadeTests
         World.Leave(pc, new Vector3(0, 0, -10));
         Assert.False(inside.activeSelf);
     }
+
+    [Fact]
+    public void TheOpeningFadeHidesTheFloorOneObjectsAndResetsTheManager()
+    {
+        World.Reset();
+        World.Make<LocalizationManager>("Localization");
+        FadeManager fm = World.GameManagerObject();
+        fm.PlayerCtrl = World.Player();
+        fm.func = FadeManager.function.Play;
+        fm.FloorOnes = new[] { World.Obj("Classroom"), World.Obj("Hall") };
+        World.MissionPanel(fm, "ENGLISH");
+        Time.timeScale = 0.5f;
+        Engine.Step();
+        Assert.Equal(FadeManager.funcname.EnableObject, fm.func_n);
+
+        Engine.Run(2.8f);
+        Assert.True(fm.FloorOnes[0].activeSelf);
+        Engine.Run(0.4f);
+        Assert.False(fm.FloorOnes[0].activeSelf || fm.FloorOnes[1].activeSelf);
+        Engine.Run(2.2f);
+        Assert.Equal(FadeManager.function.Empty, fm.func);
+        Assert.Equal(1f, Time.timeScale);
+    }
 }
