@@ -128,7 +128,7 @@ namespace UnityEngine
             if (c.awoken) return;
             c.awoken = true;
             Call(c, "Awake", null);
-            if (c is Behaviour b && b.enabled && !b.enableCalled && b.gameObject.activeInHierarchy && !b.destroyed) { b.enableCalled = true; b.OnEnableInternal(); Call(b, "OnEnable", null); }
+            if (c is Behaviour b && b.enabled && !b.enableCalled && b.gameObject.activeInHierarchy && !b.destroyed) Enable(b);
         }
 
         internal static void ActiveChanged(GameObject go, bool nowActive)
@@ -141,7 +141,7 @@ namespace UnityEngine
                     if (nowActive)
                     {
                         if (!c.awoken) { if (IsLive || c.bornFrame != frame) Awaken(c); }
-                        else if (c is Behaviour b && b.enabled && !b.enableCalled) { b.enableCalled = true; b.OnEnableInternal(); Call(b, "OnEnable", null); }
+                        else if (c is Behaviour b && b.enabled && !b.enableCalled) Enable(b);
                     }
                     else Disable(c);
                 }
@@ -155,6 +155,13 @@ namespace UnityEngine
                 if (t.gameObject.activeSelf) foreach (GameObject g in Tree(t.gameObject)) yield return g;
         }
 
+        static void Enable(Behaviour b)
+        {
+            b.enableCalled = true;
+            b.OnEnableInternal();
+            Call(b, "OnEnable", null);
+        }
+
         static void Disable(Component c)
         {
             if (c is Behaviour b && b.enableCalled) { b.enableCalled = false; Call(b, "OnDisable", null); }
@@ -164,7 +171,7 @@ namespace UnityEngine
         internal static void EnabledChanged(Behaviour b)
         {
             if (!b.awoken || !b.gameObject.activeInHierarchy) return;
-            if (b.enabled && !b.enableCalled) { b.enableCalled = true; b.OnEnableInternal(); Call(b, "OnEnable", null); }
+            if (b.enabled && !b.enableCalled) Enable(b);
             else if (!b.enabled && b.enableCalled) { b.enableCalled = false; Call(b, "OnDisable", null); }
         }
 
@@ -302,17 +309,14 @@ namespace UnityEngine
             }
         }
 
-        internal static void LoadScene(string name)
-        {
-            if (scenes.All(s => s.name != name)) throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-            pendingScene = name;
-        }
+        static string Known(string name) => scenes.Any(s => s.name == name) ? name
+            : throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+        internal static void LoadScene(string name) => pendingScene = Known(name);
         internal static void LoadScene(int index) => LoadScene(SceneName(index));
         internal static string SceneName(int index) => scenes[index].name;
         internal static AsyncOperation LoadSceneAsync(string name)
         {
-            if (scenes.All(s => s.name != name)) throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-            AsyncOperation op = new AsyncOperation(name);
+            AsyncOperation op = new AsyncOperation(Known(name));
             loads.Add(op);
             return op;
         }
