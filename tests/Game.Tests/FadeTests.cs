@@ -60,13 +60,9 @@ public class FadeTests
     [Fact]
     public void TheOpeningFadeHidesTheFloorOneObjectsAndResetsTheManager()
     {
-        World.Reset();
-        World.Make<LocalizationManager>("Localization");
-        FadeManager fm = World.GameManagerObject();
-        fm.PlayerCtrl = World.Player();
+        FadeManager fm = World.GameScene("ENGLISH").fm;
         fm.func = FadeManager.function.Play;
         fm.FloorOnes = new[] { World.Obj("Classroom"), World.Obj("Hall") };
-        World.MissionPanel(fm, "ENGLISH");
         Time.timeScale = 0.5f;
         Engine.Step();
         Assert.Equal(FadeManager.funcname.EnableObject, fm.func_n);

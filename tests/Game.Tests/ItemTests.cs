@@ -181,11 +181,7 @@ public class ItemTests
     [Fact]
     public void TheFlashlightArmsFollowTheFlagAndShowTheSchoolObjective()
     {
-        World.Reset();
-        World.Make<LocalizationManager>("Localization");
-        FadeManager fm = World.GameManagerObject();
-        fm.PlayerCtrl = World.Player();
-        MissionManager missions = World.MissionPanel(fm, "ENGLISH");
+        MissionManager missions = World.GameScene("ENGLISH");
         GameObject arms = World.Obj("FlashlightArms_Anim");
         arms.SetActive(false);
         MissionControl mc = arms.AddComponent<MissionControl>();

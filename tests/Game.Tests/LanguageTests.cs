@@ -150,12 +150,7 @@ public class LanguageTests
 
     static MissionManager Missions(string language)
     {
-        World.Reset();
-        PlayerPrefs.SetString("Language", language);
-        Manager();
-        FadeManager fm = World.GameManagerObject();
-        fm.PlayerCtrl = World.Player();
-        MissionManager missions = World.MissionPanel(fm, language);
+        MissionManager missions = World.GameScene(language);
         Engine.Step();
         return missions;
     }

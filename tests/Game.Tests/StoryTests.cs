@@ -14,10 +14,9 @@ public class StoryTests
     /// <summary>The game scene's GAMEMANAGER (with its cut scene list), the player, the mission panel.</summary>
     static void Scene(string language = "ENGLISH")
     {
-        World.Reset();
-        PlayerPrefs.SetString("Language", language);
-        World.Make<LocalizationManager>("Localization");
-        fm = World.GameManagerObject();
+        missions = World.GameScene(language, new Vector3(0, 0, -20));
+        fm = missions.fm;
+        pc = fm.PlayerCtrl;
         TriggerControl cuts = fm.gameObject.AddComponent<TriggerControl>();
         cuts.Arrayobj = new GameObject[8];
         foreach (GameManager.CutSceneName name in System.Enum.GetValues(typeof(GameManager.CutSceneName)))
@@ -25,9 +24,6 @@ public class StoryTests
             cuts.Arrayobj[(int)name] = World.Obj(name + "CutScene");
             cuts.Arrayobj[(int)name].SetActive(false);
         }
-        pc = World.Player(new Vector3(0, 0, -20));
-        fm.PlayerCtrl = pc;
-        missions = World.MissionPanel(fm, language);
     }
 
     static TriggerControl Trigger(string name, float x = 0)

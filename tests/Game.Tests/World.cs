@@ -92,6 +92,17 @@ static class World
         return label;
     }
 
+    /// <summary>The game scene's core: the stored language, localization, GAMEMANAGER with the player it hands control back to, and the mission panel.</summary>
+    public static MissionManager GameScene(string language, Vector3 playerAt = default)
+    {
+        Reset();
+        PlayerPrefs.SetString("Language", language);
+        Make<LocalizationManager>("Localization");
+        FadeManager fm = GameManagerObject();
+        fm.PlayerCtrl = Player(playerAt);
+        return MissionPanel(fm, language);
+    }
+
     /// <summary>The mission panel as the game scene holds it, with its LanguageChanger on the same object.</summary>
     public static MissionManager MissionPanel(FadeManager fm, string language)
     {
