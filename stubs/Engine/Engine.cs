@@ -333,14 +333,14 @@ namespace UnityEngine
             Flush();
         }
 
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<object, object> map = new Dictionary<object, object>();
-            GameObject copy = CloneTree(source, parent, map);
+            GameObject copy = CloneTree(source, null, map);
             copy.name = source.name + "(Clone)";
-            if (position.HasValue) copy.transform.position = position.Value;
-            if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             foreach (Component c in map.Values.OfType<Component>())
                 for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

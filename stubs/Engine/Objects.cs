@@ -27,10 +27,7 @@ namespace UnityEngine
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name + " (" + GetType().Name + ")";
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, null, null, parent);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Engine.Clone(original, position, rotation, parent);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation);
 
         public static void Destroy(Object obj) => Engine.Destroy(obj);
         public static void DontDestroyOnLoad(Object target)
@@ -42,10 +39,7 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static Object FindObjectOfType(Type type) => Engine.FindAll(type).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll(typeof(T)).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => Engine.FindAll(type).ToArray();
     }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class GameObject : Object
     {
@@ -58,15 +52,13 @@ namespace UnityEngine
         public Transform transform { get; internal set; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] types)
+        public GameObject(string name)
         {
             this.name = name;
             transform = new Transform();
             transform.gameObject = this;
             components.Add(transform);
             Engine.objects.Add(this);
-            foreach (Type t in types) AddComponent(t);
         }
 
         public bool activeSelf => active;
@@ -110,7 +102,7 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
-        public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.Send(this, method, value);
+        public void SendMessage(string method) => Engine.Send(this, method, null);
 
         public static GameObject Find(string name)
         {
@@ -169,7 +161,7 @@ namespace UnityEngine
         public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -198,9 +190,7 @@ namespace UnityEngine
             if (was != gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, !was);
         }
         public Transform root => parentT == null ? this : parentT.root;
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
         public Transform Find(string path)
         {
             Transform t = this;
@@ -222,8 +212,8 @@ namespace UnityEngine
             get => parentT == null ? localRotation : parentT.rotation * localRotation;
             set => localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
+        public Vector3 eulerAngles => rotation.eulerAngles;
+        public Vector3 localEulerAngles => localRotation.eulerAngles;
         public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
         public Vector3 forward => rotation * Vector3.forward;
 
