@@ -11,7 +11,6 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public float length { get; set; }
-        public AudioClip() { }
         public AudioClip(string name, float length) { this.name = name; this.length = length; }
     }
 
@@ -30,10 +29,8 @@ namespace UnityEngine
             playLength = clip == null ? 0 : clip.length;
         }
         public void Stop() => playLength = 0;
-        public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1);
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
+        public void PlayOneShot(AudioClip c) { }
         public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
         internal override void OnEnableInternal() { if (playOnAwake && clip != null) Play(); }
     }
 
@@ -44,7 +41,6 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length { get; set; }
-        public AnimationClip() { }
         public AnimationClip(string name, float length) { this.name = name; this.length = length; }
     }
 
@@ -68,8 +64,8 @@ namespace UnityEngine
 
         public bool Play()
         {
-            AnimationState s = states.FirstOrDefault(x => x.clip == clip) ?? states.FirstOrDefault();
-            if (clip != null && (s == null || s.clip != clip)) { s = new AnimationState { clip = clip, name = clip.name }; states.Add(s); }
+            AnimationState s = clip == null ? states.FirstOrDefault() : states.FirstOrDefault(x => x.clip == clip);
+            if (s == null && clip != null) states.Add(s = new AnimationState { clip = clip, name = clip.name });
             return Start(s);
         }
         public bool Play(string name) => Start(this[name]);
@@ -94,7 +90,6 @@ namespace UnityEngine
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
         public void SetInteger(string name, int value) => parameters[name] = value;
         public int GetInteger(string name) => parameters.TryGetValue(name, out object v) ? (int)v : 0;
-        public void SetFloat(string name, float value) => parameters[name] = value;
     }
 
     public class Camera : Behaviour
@@ -111,7 +106,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Sprite() { }
         public Sprite(string name) { this.name = name; }
     }
 
@@ -136,7 +130,7 @@ namespace UnityEngine
         {
             get
             {
-                if (own == null || own != sharedMaterial) own = sharedMaterial = sharedMaterial == null ? new Material() : new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" };
+                if (own == null) own = sharedMaterial = sharedMaterial == null ? new Material() : new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" };
                 return own;
             }
             set { sharedMaterial = value; own = null; }
@@ -203,10 +197,7 @@ namespace UnityEngine.AI
         }
     }
 
-    public class NavMeshObstacle : Behaviour
-    {
-        public bool carving;
-    }
+    public class NavMeshObstacle : Behaviour { }
 }
 
 namespace UnityEngine.Video
@@ -217,7 +208,6 @@ namespace UnityEngine.Video
         public double time;
         public bool isPlaying { get; private set; }
         public bool playOnAwake = true;
-        public void Play() => isPlaying = true;
         internal override void OnEnableInternal() { if (playOnAwake) isPlaying = true; }
         internal override void Tick() { if (isPlaying) time += Time.deltaTime; }
     }
@@ -228,8 +218,7 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; }
-        public int buildIndex { get; }
-        internal Scene(string name, int index) { this.name = name; buildIndex = index; }
+        internal Scene(string name) { this.name = name; }
     }
 
     public static class SceneManager

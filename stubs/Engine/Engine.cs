@@ -326,7 +326,7 @@ namespace UnityEngine
             foreach (GameObject go in Live().Where(g => g.transform.parent == null && !g.keepOnLoad).ToList()) DestroyNow(go);
             loads.Clear();
             int index = scenes.FindIndex(s => s.name == name);
-            activeScene = new Scene(name, index);
+            activeScene = new Scene(name);
             building = true;
             try { scenes[index].build(); }
             finally { building = false; }
