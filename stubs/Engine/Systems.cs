@@ -14,20 +14,16 @@ namespace UnityEngine
     {
         public static float deltaTime { get; private set; }
         public static float smoothDeltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
-            unscaledTime += dt;
             deltaTime = smoothDeltaTime = dt * timeScale;
             time += deltaTime;
         }
-        internal static void Reset() { deltaTime = smoothDeltaTime = unscaledDeltaTime = time = unscaledTime = 0; timeScale = 1; }
+        internal static void Reset() { deltaTime = smoothDeltaTime = time = 0; timeScale = 1; }
     }
 
     public enum KeyCode
@@ -131,12 +127,9 @@ namespace UnityEngine
         public static float fogEndDistance = 300;
     }
 
-    public struct LayerMask
+    public static class LayerMask
     {
         static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        public int value;
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int NameToLayer(string name)
         {
             if (!names.Contains(name)) names.Add(name);
