@@ -192,7 +192,8 @@ public class InteractManager : MonoBehaviour
     public void InteractText() => InteractUI.text = LocalizationManager.instance.GetLocalizedValue(UseKey);
 }
 
-/// <summary>Writes the scene's Saveable objects to a save file in persistentDataPath.</summary>
+/// <summary>Writes the scene's Saveable objects to a save file in persistentDataPath, and raises
+/// GameManager.isSave so the game's Serializer writes the chosen slot's file.</summary>
 public class SaveGameHandler : MonoBehaviour
 {
     public string SaveFile = "SaveGame.sav";
@@ -220,6 +221,7 @@ public class SaveGameHandler : MonoBehaviour
             data.objects.Add(new SavedObject { uniqueName = s.uniqueName, active = s.gameObject.activeSelf, position = s.transform.position, rotation = s.transform.rotation });
         File.WriteAllText(Path.Combine(Application.persistentDataPath, SaveFile), JsonUtility.ToJson(data, true));
         Debug.Log("Game saved: " + data.objects.Count + " objects");
+        GameManager.instance.isSave = true;
     }
 }
 

@@ -171,44 +171,26 @@ public class MenuTests
     }
 
     [Fact]
-    public void ASavedSlotRestoresThePoseItemsAndKeysInTheGameScene()
+    public void TheGameSavesToTheChosenSlotAndLoadingItRestoresThePoseItemsAndKeys()
     {
         World.Reset();
         GameObject kept = World.Obj("GameManager");
         GameManager gm = kept.AddComponent<GameManager>();
         UnityEngine.Object.DontDestroyOnLoad(kept);
-        ButtonScripts slots = World.Make<ButtonScripts>("Slots");
-        Serializer serializer = World.Make<Serializer>("Serializer");
-        serializer.player = World.Obj("Player", new Vector3(3, 0, 7));
-        Engine.Step();
-        StringWriter log = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(log);
-        try { slots.OnClickData1(); } finally { Console.SetOut(console); }
-        Assert.Contains("no data", log.ToString());
-        Assert.False(gm.isLoad);
-
-        slots.OnClickData2();
-        gm.isItem.AddRange(new[] { 1, 2 });
-        gm.KeyState.Add(4);
-        gm.isSave = true;
-        Engine.Step();
-        string file = Path.Combine(Application.persistentDataPath, "Save2.json");
-        Assert.True(File.Exists(file));
-        Assert.False(gm.isSave);
-        DateTime written = File.GetLastWriteTimeUtc(file);
-        Engine.Step();
-        Assert.Equal(written, File.GetLastWriteTimeUtc(file));
-
-        gm.isItem.Clear();
-        gm.KeyState.Clear();
+        ButtonScripts slots = null;
+        Engine.AddScene("Menu2", () =>
+        {
+            slots = World.Make<ButtonScripts>("Slots");
+            World.Make<Serializer>("Serializer");
+        });
         PlayCtrl ctrl = null;
         GameObject flashlight = null;
         Engine.AddScene("Game2", () =>
         {
-            World.GameManagerObject().GetComponent<GameManager>();
+            World.GameManagerObject().gameObject.AddComponent<SaveGameHandler>();
             ctrl = World.Make<PlayCtrl>("Player");
             ctrl.Player = ctrl.gameObject;
+            World.Make<Serializer>("Serializer").player = ctrl.gameObject;
             flashlight = World.Obj("FlashlightPickup");
             ctrl.iteminventory.ItemList[0] = flashlight;
             ctrl.iteminventory.SpritelSlot[0] = new Sprite("flashlight");
@@ -219,6 +201,35 @@ public class MenuTests
                 ctrl.iteminventory.UIitemSlot[i] = World.Make<Image>("Quick" + i);
             }
         });
+        SceneManager.LoadScene("Menu2");
+        Engine.Step();
+        StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
+        try { slots.OnClickData1(); } finally { Console.SetOut(console); }
+        Assert.Contains("no data", log.ToString());
+        Assert.False(gm.isLoad);
+
+        slots.OnClickData2();
+        SceneManager.LoadScene("Game2");
+        Engine.Step();
+        Engine.Step();
+        ctrl.transform.position = new Vector3(3, 0, 7);
+        gm.isItem.AddRange(new[] { 1, 2 });
+        gm.KeyState.Add(4);
+        UnityEngine.Object.FindObjectOfType<SaveGameHandler>().Save(true);
+        Engine.Step();
+        string file = Path.Combine(Application.persistentDataPath, "Save2.json");
+        Assert.True(File.Exists(file));
+        Assert.False(gm.isSave);
+        DateTime written = File.GetLastWriteTimeUtc(file);
+        Engine.Step();
+        Assert.Equal(written, File.GetLastWriteTimeUtc(file));
+
+        gm.isItem.Clear();
+        gm.KeyState.Clear();
+        SceneManager.LoadScene("Menu2");
+        Engine.Step();
         slots.OnClickData2();
         Assert.True(gm.isLoad);
         Engine.Step();
