@@ -154,11 +154,12 @@ public class EvanAI : MonoBehaviour
 
         }
 
-        // After a chase, the enemy only goes back to patrolling once it reaches the last saved
-        // point, because TempPos is not changed while chasing.
+        // After a chase, the enemy heads back to the last saved point, which TempPos still holds
+        // because chasing does not change it, and goes back to patrolling once it reaches it.
         if (isNav && !isDetected)
         {
           psui.DisableState(PlayerStateUI.StateType.Eye);
+          nma.destination = TempPos;
         if (Vector3.Distance(transform.position, TempPos) <= Dist.ArriveDistance) //만약 저장한 위치에 도달하면
         {
           isNav = false;

@@ -60,11 +60,11 @@ public class MinhoAI : MonoBehaviour
     void SetTraceSound()
     {
         if (ds == DetectState.Trace) {
-            // Starting only when not already playing gives a full-volume restart after a fade, but
-            // never a restart every frame.
+            // A chase always plays at full volume, also when it begins during a fade; starting
+            // only when not already playing never restarts it every frame.
+            TraceVolume = 1;
+            Dsnd.TraceBGMAudio.volume = TraceVolume;
             if (!Dsnd.TraceBGMAudio.isPlaying) {
-                TraceVolume = 1;
-                Dsnd.TraceBGMAudio.volume = TraceVolume;
                 Dsnd.TraceBGMAudio.Play();
             }
         }
@@ -162,6 +162,8 @@ public class MinhoAI : MonoBehaviour
             psui.EnableState(PlayerStateUI.StateType.Eye);
             psui.EnableState(PlayerStateUI.StateType.Ear);
             ds = DetectState.Normal;
+            // The patrol aims at CyclePos[PosNum] again, not at the player's last position.
+            isNav = false;
             anim.SetBool("isWalk", true);
             anim.SetBool("isShout", true);
             anim.SetBool("isTrace", false);

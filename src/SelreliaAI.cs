@@ -20,7 +20,7 @@ public class SelreliaAI : MonoBehaviour
     public PlayerStateUI psui;
     private float timer;
     float resetTimer;
-    private Transform snail;
+    private Vector3 snail;
     private float TraceVolume;
     private int ReSetCount;
     private bool ReSetChk;
@@ -98,9 +98,8 @@ public class SelreliaAI : MonoBehaviour
         // be assigned or the lookup throws.
         PosMaxValue = Dobj.CyclePos.Length;
 
-        // snail holds this object's own Transform, so it moves with the monster rather than
-        // storing a past position.
-        snail = GetComponent<Transform>();
+        // snail holds the position from the last stuck check, starting here.
+        snail = transform.position;
     }
     /// <summary>
     /// Counts stuck checks: each check adds one if the monster is within 0.25 of snail and
@@ -114,7 +113,7 @@ public class SelreliaAI : MonoBehaviour
         // once.
         if(ReSetChk == true)
         {
-            if (Vector3.Distance(transform.position,snail.position) < 0.25f)
+            if (Vector3.Distance(transform.position,snail) < 0.25f)
             {
                 ReSetChk = false;
                 ReSetCount += 1;
@@ -123,11 +122,11 @@ public class SelreliaAI : MonoBehaviour
                 ReSetChk = false;
                 ReSetCount -= 1;
             }
-            
+            snail = transform.position;
+
 
         }
-        // ReSetCount is never lowered inside this block, so once it passes 2 the reset repeats on
-        // every frame.
+        // The count starts again after a reset, so the reset runs once each time it passes 2.
         if (ReSetCount > 2)
         {
             SelreliaNav.enabled = true;
@@ -135,23 +134,17 @@ public class SelreliaAI : MonoBehaviour
             SelreliaState = "Normal";
             isNav = false;
             ReSetChk = false;
-            // Setting the bool true and then false in the same frame leaves it false when the
-            // Animator next evaluates.
+            ReSetCount = 0;
+            // The bool stays true until the next stuck check, so the Animator sees the reset.
             SelreliaAni.SetBool("isReSet", true);
-            SelreliaAni.SetBool("isReSet", false);
         }
 
+        // Every 5 seconds the next frame's check compares the position with the last one.
         if (resetTimer >= 5f)
         {
             resetTimer = 0f;
-            snail = GetComponent<Transform>();
-            // resetTimer was just set to 0, so this test is false here and ReSetChk is never armed
-            // by this path.
-            if (resetTimer >= 7f)
-            {
-                ReSetChk = true;
-                resetTimer = 0f;
-            }
+            ReSetChk = true;
+            SelreliaAni.SetBool("isReSet", false);
         }
     }
 
@@ -202,13 +195,15 @@ public class SelreliaAI : MonoBehaviour
     }
 
     /// <summary>
-    /// The chase music restarts at whatever TraceVolume is; outside a chase it fades by 0.2 per
-    /// second and stops below 0.1, when the volume resets to 1.
+    /// The chase music plays at full volume; outside a chase it fades by 0.2 per second and stops
+    /// below 0.1, when the volume resets to 1.
     /// </summary>
     void SetTraceSound()
     {
         if (SelreliaState.Equals("Trace"))
         {
+            TraceVolume = 1f;
+            Dsnd.TraceBGMAudio.volume = TraceVolume;
             if (!Dsnd.TraceBGMAudio.isPlaying)
             {
                 Dsnd.TraceBGMAudio.Play();
@@ -489,7 +484,8 @@ public class SelreliaAI : MonoBehaviour
                 SelreliaAni.SetBool("isCrawl", false);
                 SelreliaState = "Detect";
                 TempPos = Dobj.Player.transform.position;
-                Dsnd.SelreliaGoAudio.Play();
+                if (!Dsnd.SelreliaGoAudio.isPlaying)
+                    Dsnd.SelreliaGoAudio.Play();
                 isNav = false;
             }
         }
@@ -597,7 +593,8 @@ public class SelreliaAI : MonoBehaviour
             SelreliaAni.SetBool("isNormal", false);
             SelreliaAni.SetBool("isCrawl", false);
             SelreliaState = "Trace";
-            Dsnd.SelreliaGoAudio.Play();
+            if (!Dsnd.SelreliaGoAudio.isPlaying)
+                Dsnd.SelreliaGoAudio.Play();
             isNav = true;
         }
 
@@ -613,7 +610,8 @@ public class SelreliaAI : MonoBehaviour
             SelreliaAni.SetBool("isNormal", false);
             SelreliaAni.SetBool("isCrawl", false);
             SelreliaState = "Trace";
-            Dsnd.SelreliaGoAudio.Play();
+            if (!Dsnd.SelreliaGoAudio.isPlaying)
+                Dsnd.SelreliaGoAudio.Play();
             isNav = true;
         }
     }

@@ -102,11 +102,13 @@ public class MonsterTests
     {
         Scene();
         SelreliaAI ai = Selrelia();
-        ai.GetComponent<NavMeshAgent>().speed = 0;
-        ai.Dobj.CyclePos = Points(0, 0);
+        ai.Dobj.CyclePos = Points(-8, 8);
         Engine.Step();
         GameManager.instance.FloorState = 2;
         Engine.Run(10.1f);
+        // It patrolled until now, so the still chase below is not taken for being stuck.
+        ai.GetComponent<NavMeshAgent>().speed = 0;
+        ai.transform.position = Vector3.zero;
 
         pc.transform.position = new Vector3(0, 0, 12);
         Engine.Step();
@@ -145,6 +147,31 @@ public class MonsterTests
         Engine.Step();
         Assert.Equal("Trace", ai.SelreliaState);
         Assert.Equal(new Color(1, 0, 0, 1), ui.Warning.color);
+        Engine.Run(2);
+        pc.transform.position = new Vector3(100, 0, 0);
+        Engine.Run(8.1f);
+        Assert.False(ai.Dsnd.SelreliaGoAudio.isPlaying);
+    }
+
+    [Fact]
+    public void ASelreliaStillForThreeStuckChecksIsResetOnce()
+    {
+        Scene();
+        SelreliaAI ai = Selrelia();
+        NavMeshAgent nav = ai.GetComponent<NavMeshAgent>();
+        nav.speed = 0;
+        Engine.Step();
+        GameManager.instance.FloorState = 2;
+        Engine.Run(14.8f);
+        Assert.Equal(0, nav.speed);
+        Engine.Run(0.4f);
+        Assert.Equal(1, nav.speed);
+        Assert.True(ai.GetComponent<Animator>().GetBool("isReSet"));
+        nav.speed = 0;
+        Engine.Step();
+        Assert.Equal(0, nav.speed);
+        Engine.Run(5);
+        Assert.False(ai.GetComponent<Animator>().GetBool("isReSet"));
     }
 
     static MinhoAI Minho()
@@ -232,6 +259,8 @@ public class MonsterTests
         ai.PlayerInWater();
         Assert.Equal(10, GameManager.instance.FloorState);
         Assert.Equal(MinhoAI.DetectState.Normal, ai.ds);
+        Engine.Step();
+        Assert.Equal(ai.Dobj.CyclePos[ai.PosNum].position, ai.GetComponent<NavMeshAgent>().destination);
         pc.transform.position = ai.transform.position + new Vector3(0, 0, 0.5f);
         Engine.Step();
         Assert.True(ai.Dobj.MinHoFrontOfPlayer.activeSelf);
@@ -268,6 +297,9 @@ public class MonsterTests
         Assert.True(evan.Dsnd.AiAudio.isPlaying);
         Engine.Run(3);
         Assert.True(evan.Dobj.LeechFrontOfPlayer.activeSelf);
+        GameManager.instance.isFlashLightOn = false;
+        Engine.Run(4);
+        Assert.InRange(evan.transform.position.z, -0.5f, 0.5f);
     }
 
     [Fact]
