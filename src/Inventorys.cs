@@ -65,7 +65,7 @@ public class Inventorys : MonoBehaviour
     void Update()
     {
         // With the canvas closed, close-up rotation still works while the left button is held.
-        if(CloseUp)
+        if(CloseUp && !canvasState)
         {
             if(Input.GetMouseButton(0))
             {
@@ -110,7 +110,8 @@ public class Inventorys : MonoBehaviour
 
         if(canvasState)
         {
-            if(KeyClick || ClueClick)
+            // In close-up E and Q act on the inspected item below, so the list does not step.
+            if((KeyClick || ClueClick) && !CloseUp)
             {
                 if(Input.GetKeyDown(KeyCode.E))
                 {
@@ -180,8 +181,7 @@ public class Inventorys : MonoBehaviour
                 }
             }
 
-            // While the canvas is open, the close-up rotation also runs here, so in one frame it
-            // is added twice.
+            // While the canvas is open, the close-up rotation runs here instead of above.
             if(Input.GetMouseButton(0))
             {
                 if(CloseUp)
@@ -196,8 +196,8 @@ public class Inventorys : MonoBehaviour
                 }                
             }
 
-            // The same Q or E press that cycles items above also lands here, so while in close-up
-            // one press can both step the list and leave close-up.
+            // Q leaves close-up and E takes the inspected item; in close-up the list above does
+            // not step on the same press.
             if(Input.GetKeyDown(KeyCode.Q))
             {
                 if(CloseUp)
@@ -214,11 +214,12 @@ public class Inventorys : MonoBehaviour
                 }
             }else if(Input.GetKeyDown(KeyCode.E))
             {
-                // E in close-up moves the item to the hand point and resets all viewer flags. The
-                // canvas closes on this frame's canvasMode call.
+                // E in close-up moves the item to the hand point, stops showing it and resets all
+                // viewer flags. The canvas closes on this frame's canvasMode call.
                 if(CloseUp)
                 {
                     showObj.transform.position = QuickSlot.instance.HandPlace.transform.position;
+                    showObj = null;
                     canvasState = false;
                     KeyClick = false;
                     ClueClick = false;

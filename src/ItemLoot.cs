@@ -90,9 +90,10 @@ public class ItemLoot : MonoBehaviour
                     Inventorys.instence.args = 0;
                 }
 
-                // Cleared so a second E won't reuse the taken item; OnTriggerStay sets it again
-                // while the player is still inside a trigger.
+                // Cleared so a second E won't reuse the taken item, as the disabled collider sends
+                // no exit; OnTriggerStay sets both again while the player is inside another item.
                 obj = null;
+                ColState = false;
                 Inventorys.instence.Loot = true;
             }
         }

@@ -104,6 +104,9 @@ public class PhoneItem : MonoBehaviour
                 switcher.currentLightObject = SwitcherID;
 
             PhoneGO.GetComponent<Animation>().Play(HideAnimation);
+            // The hidden phone no longer takes pictures or counts as selected.
+            isOn = false;
+            isSelected = false;
             // Sets isPressed so the next frame's key check is skipped, which stops the phone from
             // being drawn again straight away.
             isPressed = true;

@@ -72,6 +72,9 @@ public class ItemTests
         Assert.True(inventory.slotList.Slot[0].enabled);
         Assert.False(inventory.slotList.Slot[1].enabled);
         Assert.Equal(quick.HandPlace.transform.position, flashlight.transform.position);
+        Key(KeyCode.E);
+        Assert.False(loot.CanvasState);
+        Assert.False(loot.ColState);
 
         World.Enter(pc, key.GetComponent<Collider>());
         Key(KeyCode.E);
@@ -112,9 +115,12 @@ public class ItemTests
         Assert.True(inventory.CloseUp);
         Assert.False(inventory.slotList.Slot[1].enabled);
         Key(KeyCode.E);
-        Assert.Equal(quick.HandPlace.transform.position, keys[1].transform.position);
+        Assert.Equal(quick.HandPlace.transform.position, keys[0].transform.position);
         Assert.False(inventory.canvas.enabled);
         Assert.False(inventory.CloseUp);
+        Quaternion held = keys[0].transform.rotation;
+        Engine.Step();
+        Assert.Equal(held, keys[0].transform.rotation);
     }
 
     [Fact]

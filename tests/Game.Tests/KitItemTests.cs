@@ -74,6 +74,11 @@ public class KitItemTests
         Assert.False(phone.PhoneLight.enabled);
         Engine.Run(0.5f);
         Assert.False(fm.GetComponent<HFPS_GameManager>().SaveNotification.activeSelf);
+        phone.DeselectHide();
+        Engine.Run(0.6f);
+        Key(KeyCode.E);
+        Assert.False(phone.PhoneGO.GetComponent<Animation>().IsPlaying("Shutter"));
+        Assert.False(fm.GetComponent<HFPS_GameManager>().SaveNotification.activeSelf);
         Key(KeyCode.F);
         Assert.True(phone.PhoneGO.GetComponent<Animation>().IsPlaying("Hide"));
         Engine.Run(0.6f);
