@@ -20,12 +20,11 @@ public class ItemUIMove : MonoBehaviour
     void Start()
     {        
         ForCheckPosition = GetComponent<RectTransform>();
-        // An x between 1650 and 1710, or between 1740 and 1805, leaves place at 0, so that element
-        // never moves forward.
+        // An x above 1650 and below 1805 counts as position 2, so every element has a place.
         if(gameObject.transform.position.x <= 1650)
         {
             place = 1;
-        }else if(gameObject.transform.position.x >= 1710 && gameObject.transform.position.x <= 1740)
+        }else if(gameObject.transform.position.x < 1805)
         {
             place = 2;
         }else if(gameObject.transform.position.x >= 1805)
@@ -48,12 +47,12 @@ public class ItemUIMove : MonoBehaviour
             {
                 if(Input.GetAxis("Mouse ScrollWheel") > 0)
                 {
-                    MoveState1 = true;
-                    MoveState2 = true;
-                    MoveState3 = true;
+                    MoveState1 = place == 1;
+                    MoveState2 = place == 2;
+                    MoveState3 = place == 3;
                     MoveState0 = true;
-                    // All three flags are set so the move stops only once each position boundary
-                    // has been crossed.
+                    // Only the current position's flag is set, so the move stops once the next
+                    // position boundary has been crossed.
                     yield return StartCoroutine(Moving());
                 }
             }

@@ -38,12 +38,13 @@ public class LightControl : MonoBehaviour
                 lightcount++;
             }            
         }else{
+            // The light stays dark for the whole pause.
+            light.intensity = 0;
             counttimer += Time.smoothDeltaTime;
             if(counttimer >= setrandomvar2)
             {
                 // Only the first pause can last up to 2 s; later pauses are drawn from 0 to 1 s.
                 setrandomvar2 = Random.Range(0f, 1f);
-                light.intensity = 0;
                 lightcount = 0;
                 lighttimer = 0;
                 counttimer = 0;

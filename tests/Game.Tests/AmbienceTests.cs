@@ -38,13 +38,15 @@ public class AmbienceTests
         lamp.intensity = 1;
         lamp.gameObject.AddComponent<LightControl>();
         List<float> seen = new List<float> { 1 };
+        List<int> frames = new List<int> { -1 };
         for (int i = 0; i < 400; i++)
         {
             Engine.Step(0.01f);
-            if (seen[seen.Count - 1] != lamp.intensity) seen.Add(lamp.intensity);
+            if (seen[seen.Count - 1] != lamp.intensity) { seen.Add(lamp.intensity); frames.Add(i); }
         }
         int dark = seen.IndexOf(0);
         Assert.Equal(7, dark);
+        Assert.Equal(frames[6] + 1, frames[7]);
         for (int i = 1; i < dark; i++) Assert.InRange(seen[i], 2, 3);
         Assert.True(seen.Count > dark + 1);
         Assert.InRange(seen[dark + 1], 2, 3);
@@ -100,26 +102,27 @@ public class AmbienceTests
     }
 
     [Fact]
-    public void TheWheelCarriesACarouselItemThroughTheEnlargedPlaceAndWrapsIt()
+    public void EachWheelStepMovesACarouselItemOnePlaceAndWraps()
     {
         World.Reset();
         GameObject item = World.Obj("Slot", new Vector3(1600, 83.5f, 178));
         item.AddComponent<RectTransform>();
         item.AddComponent<ItemUIMove>();
+        GameObject between = World.Obj("SlotBetween", new Vector3(1680, 83.5f, 178));
+        between.AddComponent<RectTransform>();
+        between.AddComponent<ItemUIMove>();
         Engine.Step();
-        Engine.SetAxis("Mouse ScrollWheel", 1);
-        Engine.Step();
-        Engine.SetAxis("Mouse ScrollWheel", 0);
-        Engine.Run(0.6f);
-        Assert.InRange(item.transform.position.x, 1729, 1810);
-        Assert.Equal(0.8009622f, item.transform.localScale.x, 4);
-        Engine.Run(0.4f);
-        Assert.Equal(0.5f, item.transform.localScale.x);
-        Engine.Run(1);
-        Assert.InRange(item.transform.position.x, 1646, 1660);
-        float rest = item.transform.position.x;
-        Engine.Run(0.5f);
-        Assert.Equal(rest, item.transform.position.x);
+        float[][] places = { new[] { 1729f, 1735f }, new[] { 1810f, 1815f }, new[] { 1646f, 1660f } };
+        foreach (float[] place in places)
+        {
+            Engine.SetAxis("Mouse ScrollWheel", 1);
+            Engine.Step();
+            Engine.SetAxis("Mouse ScrollWheel", 0);
+            Engine.Run(1.5f);
+            Assert.InRange(item.transform.position.x, place[0], place[1]);
+            Assert.Equal(place[0] == 1729 ? 0.8009622f : 0.5f, item.transform.localScale.x, 4);
+        }
+        Assert.InRange(between.transform.position.x, 1729, 1740);
     }
 
     [Fact]
