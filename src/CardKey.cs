@@ -47,6 +47,8 @@ public class CardKey : MonoBehaviour
 
     bool confirmCode; // Private bool to check if entered code is correct
 
+    IEnumerator unlockRoutine;
+
   [Header("Bool Settings")]
 
     public bool isCoroutine;
@@ -69,11 +71,12 @@ public class CardKey : MonoBehaviour
           
             if (!isCoroutine)
             {
-                // Calling StopCoroutine on a freshly created enumerator does not stop the running
-                // coroutine, so denied presses can overlap their two-second messages.
-                StopCoroutine(WaitDoorUnlock());
+                // The running message is stopped, so a new press starts its two seconds afresh.
+                if (unlockRoutine != null)
+                    StopCoroutine(unlockRoutine);
 
-                StartCoroutine(WaitDoorUnlock());
+                unlockRoutine = WaitDoorUnlock();
+                StartCoroutine(unlockRoutine);
 
             }
 

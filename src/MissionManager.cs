@@ -130,19 +130,19 @@ public class MissionManager : MonoBehaviour
                 }
                 else if (chapter == "3. Bloodstained Laboratory")
                 {
-                    chapter = "피로물든 연구실";
+                    chapter = "3. 피로물든 연구실";
                 }
                 else if (chapter == "4.Damped Gym")
                 {
-                    chapter = "기분나쁜 강당";
+                    chapter = "4.기분나쁜 강당";
                 }
                 else if (chapter == "5.Breeding Ground")
                 {
-                    chapter = "사육장";
+                    chapter = "5.사육장";
                 }
                 else if (chapter == "6.Damp Subterranean Prison")
                 {
-                    chapter = "습기찬 지하 감옥";
+                    chapter = "6.습기찬 지하 감옥";
                 }
             }
                 

@@ -15,7 +15,7 @@ public class UIColorChange : MonoBehaviour
     }
     public void ChangeExit()
     {
-        text.GetComponent<TextMeshProUGUI>().color = new Color(133,0,0,1);
+        text.GetComponent<TextMeshProUGUI>().color = new Color(133/255f,0,0,1);
     }
     void Start()
     {

@@ -125,7 +125,7 @@ public class MenuTests
         hover.ChangeEnter();
         Assert.Equal(Color.white, label.color);
         hover.ChangeExit();
-        Assert.Equal(new Color(133, 0, 0, 1), label.color);
+        Assert.Equal(new Color(133 / 255f, 0, 0, 1), label.color);
         sound.soundMgr(2);
         Assert.Equal("exit", sound.Sound.clip.name);
         Assert.True(sound.Sound.isPlaying);
