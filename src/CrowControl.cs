@@ -12,7 +12,7 @@ public class CrowControl : MonoBehaviour
 
     [HideInInspector]
     public bool isDetected=false;
-    bool isDetected2;
+    bool isFlying;
 
     float angle;
     float turnSpeed;
@@ -60,13 +60,13 @@ public class CrowControl : MonoBehaviour
 
             // This latches on the first frame the bird faces within 40 degrees of its target, so
             // it keeps flying however far it turns away later.
-            if (angle < 40&&!isDetected2) {
+            if (angle < 40&&!isFlying) {
                 transform.Translate(Vector3.forward* Time.deltaTime * moveSpeed);
                 moveSpeed += Acceleration;
-                isDetected2 = true;
+                isFlying = true;
             }
             
-            if (isDetected2)
+            if (isFlying)
             {
                 GetComponent<AudioSource>().volume = 0.1f;
                 transform.Translate(Vector3.forward * Time.deltaTime * moveSpeed);

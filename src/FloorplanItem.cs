@@ -75,7 +75,7 @@ public class FloorplanItem : MonoBehaviour {
             {
                 switcher.currentLightObject = SwitcherID;
             }
-            StartCoroutine(DesleectCorountine());
+            StartCoroutine(DeselectCoroutine());
         }
     }
 
@@ -83,7 +83,7 @@ public class FloorplanItem : MonoBehaviour {
     /// isSelected stays true until the hide clip finishes, so input during the clip cannot
     /// reselect.
     /// </summary>
-    IEnumerator DesleectCorountine()
+    IEnumerator DeselectCoroutine()
     {
         FloorplanGO.GetComponent<Animation>().Play(HideAnimation);
         yield return new WaitUntil(() => !FloorplanGO.GetComponent<Animation>().isPlaying);
@@ -109,7 +109,7 @@ public class FloorplanItem : MonoBehaviour {
         }
     }
 
-    public void LoderSetItemEnabled()
+    public void LoaderSetItemEnabled()
     {
         isSelected = true;
         FloorplanGO.SetActive(true);

@@ -60,9 +60,9 @@ public class Functions : MonoBehaviour
     {
         if(GetComponent<Animator>().GetInteger("dollState") == 3)
         {
-            GameObject objplest = GetComponent<TriggerControl>().fortriggergameobject2;
-            objplest.GetComponent<Outline>().enabled = true;
-            objplest.GetComponent<BoxCollider>().enabled = true;
+            GameObject backpack = GetComponent<TriggerControl>().fortriggergameobject2;
+            backpack.GetComponent<Outline>().enabled = true;
+            backpack.GetComponent<BoxCollider>().enabled = true;
         }
     }
 

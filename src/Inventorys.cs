@@ -44,13 +44,13 @@ public class Inventorys : MonoBehaviour
     /// Only the first instance registers; any later one logs and keeps running without being
     /// reachable here.
     /// </summary>
-    public static Inventorys instence;
+    public static Inventorys instance;
 
     private void Awake()
     {
-        if(instence == null)
+        if(instance == null)
         {
-            instence = this;
+            instance = this;
         }else
         {
             Debug.Log("instance is no null");

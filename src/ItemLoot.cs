@@ -71,7 +71,7 @@ public class ItemLoot : MonoBehaviour
                     GameManager.instance.isItem.Add(1);
                     obj.transform.position = outView.transform.position;
                     obj.GetComponent<BoxCollider>().enabled = false;
-                    Inventorys.instence.args = 1;
+                    Inventorys.instance.args = 1;
                 }else if(obj.name == "A-OKey")                
                 {
                     GameManager.instance.isGetItem = true;
@@ -79,7 +79,7 @@ public class ItemLoot : MonoBehaviour
                     GameManager.instance.isItem.Add(1);
                     obj.transform.position = outView.transform.position;
                     obj.GetComponent<BoxCollider>().enabled = false;
-                    Inventorys.instence.args = 1;
+                    Inventorys.instance.args = 1;
                 }else if(obj.name ==  "Flashlight")
                 {
                     GameManager.instance.isGetItem = true;
@@ -87,14 +87,14 @@ public class ItemLoot : MonoBehaviour
                     GameManager.instance.isItem.Add(0);                    
                     obj.transform.position = outView.transform.position;
                     obj.GetComponent<BoxCollider>().enabled = false;
-                    Inventorys.instence.args = 0;
+                    Inventorys.instance.args = 0;
                 }
 
                 // Cleared so a second E won't reuse the taken item, as the disabled collider sends
                 // no exit; OnTriggerStay sets both again while the player is inside another item.
                 obj = null;
                 ColState = false;
-                Inventorys.instence.Loot = true;
+                Inventorys.instance.Loot = true;
             }
         }
         if(Input.GetKeyDown(KeyCode.Q))

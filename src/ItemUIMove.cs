@@ -16,7 +16,7 @@ public class ItemUIMove : MonoBehaviour
     private bool MoveState3 = false;
     private bool MoveState0 = false;
     private bool checkposition = false;
-    private bool tt = true;
+    private bool isRunning = true;
     void Start()
     {        
         ForCheckPosition = GetComponent<RectTransform>();
@@ -40,7 +40,7 @@ public class ItemUIMove : MonoBehaviour
 
     IEnumerator Starting()
     {
-        while(tt)
+        while(isRunning)
         {
             // New scrolls are ignored until the current move has finished.
             if(!MoveState1 && !MoveState2 && !MoveState3)

@@ -9,9 +9,9 @@ public class LightControl : MonoBehaviour
     private Light light;
     private int lightcount;
     private float lighttimer;
-    private float counttimer;
-    private float setrandomvar;
-    private float setrandomvar2;
+    private float darkTimer;
+    private float flashInterval;
+    private float darkDuration;
     private float intensity;
 
     // Start is called before the first frame update
@@ -19,8 +19,8 @@ public class LightControl : MonoBehaviour
     {
         lightcount = 0;
         light = GetComponent<Light>();                      
-        setrandomvar = Random.Range(0f, 0.1f);
-        setrandomvar2 = Random.Range(0f, 2f);
+        flashInterval = Random.Range(0f, 0.1f);
+        darkDuration = Random.Range(0f, 2f);
     }
 
     // Update is called once per frame
@@ -31,7 +31,7 @@ public class LightControl : MonoBehaviour
         {
             lighttimer += Time.smoothDeltaTime;            
             intensity = Random.Range(2f, 3f);
-            if(lighttimer >= setrandomvar)
+            if(lighttimer >= flashInterval)
             {
                 light.intensity = intensity;
                 lighttimer = 0.0f;
@@ -40,14 +40,14 @@ public class LightControl : MonoBehaviour
         }else{
             // The light stays dark for the whole pause.
             light.intensity = 0;
-            counttimer += Time.smoothDeltaTime;
-            if(counttimer >= setrandomvar2)
+            darkTimer += Time.smoothDeltaTime;
+            if(darkTimer >= darkDuration)
             {
                 // Only the first pause can last up to 2 s; later pauses are drawn from 0 to 1 s.
-                setrandomvar2 = Random.Range(0f, 1f);
+                darkDuration = Random.Range(0f, 1f);
                 lightcount = 0;
                 lighttimer = 0;
-                counttimer = 0;
+                darkTimer = 0;
             }
         }
     }

@@ -78,7 +78,7 @@ public class PhoneItem : MonoBehaviour
         {
             if (switcher)
                 switcher.currentLightObject = SwitcherID;
-            StartCoroutine(DeselectCorountine());                                                                               // 선택하지 않는 코루틴을 실행합니다.
+            StartCoroutine(DeselectCoroutine());                                                                               // 선택하지 않는 코루틴을 실행합니다.
            
         }
     }
@@ -87,7 +87,7 @@ public class PhoneItem : MonoBehaviour
     /// isOn drops at once so the shutter cannot fire during the hide, while isSelected stays true
     /// until the clip ends.
     /// </summary>
-    IEnumerator DeselectCorountine()
+    IEnumerator DeselectCoroutine()
     {
         PhoneGO.GetComponent<Animation>().Play(HideAnimation);
         isOn = false;                                                        

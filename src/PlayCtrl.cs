@@ -13,7 +13,7 @@ public class PlayCtrl : MonoBehaviour
     private float v;
     private float j; // 점프 변수
     private bool isJumping; // 점프를 하고있는지 상태변수
-    private float jp = 3.0f; // 점프력
+    private float jumpPower = 3.0f; // 점프력
 
     public PlayerUI playerui = new PlayerUI();
 
@@ -29,14 +29,14 @@ public class PlayCtrl : MonoBehaviour
     private float walktime;
     private AudioSource WalkSound;
 
-    Vector3 nor;
+    Vector3 moveInput;
 
     Vector3 CtrlDirVec;
 
     bool isCrouch; // 앉을건지에 대한 bool 변수
-    bool isCrouch2; // 앉을건지에 대한 bool 변수2
-    bool isCrouch3; // 앉을건지에 대한 bool 변수3
-    bool isup; // 일어설건지에 대한 bool 변수
+    bool isCrouchHeld; // 앉을건지에 대한 bool 변수2
+    bool isCrouched; // 앉을건지에 대한 bool 변수3
+    bool isStandingUp; // 일어설건지에 대한 bool 변수
 
     [System.Serializable]
     public class PlayerUI
@@ -133,26 +133,26 @@ public class PlayCtrl : MonoBehaviour
     void Update()
     {
         // Ctrl down starts lowering the camera in Crouch and blocks sprint changes through
-        // isCrouch2; releasing it flips the flags to raise the camera back.
+        // isCrouchHeld; releasing it flips the flags to raise the camera back.
         if(Input.GetKeyDown(KeyCode.LeftControl)) {
             GameManager.instance.tutorialsucess[0] = true;
-            isup = false;
+            isStandingUp = false;
             isCrouch = true;
-            isCrouch2 = true;
+            isCrouchHeld = true;
         }
 
         if(Input.GetKeyUp(KeyCode.LeftControl)) {
-            isup = true;
+            isStandingUp = true;
             isCrouch = false;
-            isCrouch2 = false;
+            isCrouchHeld = false;
         }
 
         // Sprint speed is only changed while not crouched. Releasing Shift sets 2.5, not the
         // starting 2.0, so walking is slightly faster after the first sprint.
-        if(Input.GetKeyDown(KeyCode.LeftShift) && isCrouch2 == false) {
+        if(Input.GetKeyDown(KeyCode.LeftShift) && isCrouchHeld == false) {
             MoveSpeed = 5.0f;
         }
-        if(Input.GetKeyUp(KeyCode.LeftShift) && isCrouch2 == false) {
+        if(Input.GetKeyUp(KeyCode.LeftShift) && isCrouchHeld == false) {
             MoveSpeed = 2.5f;
         }
   
@@ -219,9 +219,9 @@ public class PlayCtrl : MonoBehaviour
         v = Input.GetAxis("Vertical");  //W to S
 
         // h와 v로 이루어진 벡터값을 normalij해준다.
-        Vector2 nor2 = new Vector2(h,v);
-        nor2.Normalize();
-        nor = nor2;
+        Vector2 input = new Vector2(h,v);
+        input.Normalize();
+        moveInput = input;
 
         Vector3 DownCamPos = forplayer.DownCam.GetComponent<Transform>().position;
         Vector3 UpCamPos = forplayer.UpCam.GetComponent<Transform>().position;
@@ -264,8 +264,8 @@ public class PlayCtrl : MonoBehaviour
     /// follows the bob speed.
     /// </summary>
     void CamShake() {
-        if (!isCrouch2) {
-            if(!isCrouch3) {
+        if (!isCrouchHeld) {
+            if(!isCrouched) {
             if(Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.S)) {
                     if(!Input.GetKey(KeyCode.LeftShift)) {
                     walktime += Time.smoothDeltaTime;
@@ -322,7 +322,7 @@ public class PlayCtrl : MonoBehaviour
                 }
             }
         }
-        else if(isCrouch3){
+        else if(isCrouched){
             if(Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.S)) {
                 walktime += Time.smoothDeltaTime;
                 if (walktime>=0.3f && walktime <= 0.6f) {
@@ -348,13 +348,13 @@ public class PlayCtrl : MonoBehaviour
     }
     // 걷기 함수. 눌렀을때 걷도록함.
     void Walk() {
-        if(!isCrouch2) {
-            tr.Translate((Vector3.right * nor.x + Vector3.forward * nor.y)*MoveSpeed*Time.deltaTime);
+        if(!isCrouchHeld) {
+            tr.Translate((Vector3.right * moveInput.x + Vector3.forward * moveInput.y)*MoveSpeed*Time.deltaTime);
         }
         else {
             // Crouched movement uses a fixed 0.8 speed and ignores MoveSpeed, so sprint has no
             // effect while crouched.
-            tr.Translate((Vector3.right * nor.x + Vector3.forward * nor.y)*0.8f*Time.deltaTime);
+            tr.Translate((Vector3.right * moveInput.x + Vector3.forward * moveInput.y)*0.8f*Time.deltaTime);
         }
     }
 
@@ -365,7 +365,7 @@ public class PlayCtrl : MonoBehaviour
         if (!isJumping) return;
 
         // 리지드바디의 AddForce 메서드로 윗 방향으로 힘 적용.
-        GetComponent<Rigidbody>().AddForce(Vector3.up * jp, ForceMode.Impulse);
+        GetComponent<Rigidbody>().AddForce(Vector3.up * jumpPower, ForceMode.Impulse);
 
         // isJumping 변수에 false 를 바로 입력. 
         isJumping = false;
@@ -373,23 +373,23 @@ public class PlayCtrl : MonoBehaviour
 
     /// <summary>
     /// Moves the view toward the target height each physics step. On arrival it snaps to the
-    /// marker, resizes both colliders and updates isCrouch3. Standing restores the body box to
+    /// marker, resizes both colliders and updates isCrouched. Standing restores the body box to
     /// height 1; crouching shrinks it to 0.6 and moves its centre down 0.3 so the bottom stays in
     /// place.
     /// </summary>
     void Crouch() {
-        if (isup) {
+        if (isStandingUp) {
             if (forplayer.view.GetComponent<Transform>().position.y < forplayer.UpCam.GetComponent<Transform>().position.y) {
                 forplayer.view.GetComponent<Transform>().position -= CtrlDirVec * WakeSpeed * Time.deltaTime;
             }
             else {
                 forplayer.view.GetComponent<Transform>().position = forplayer.UpCam.GetComponent<Transform>().position;
-                isup = false;
+                isStandingUp = false;
                 GetComponent<BoxCollider>().center = new Vector3(0, 0, 0);
                 GetComponent<BoxCollider>().size = new Vector3(1, 1, 1);
                 forplayer.HandCollider.GetComponent<BoxCollider>().center = new Vector3(0, 0, 0);
                 forplayer.HandCollider.GetComponent<BoxCollider>().size = new Vector3(1, 0.6f, 1);
-                isCrouch3 = false;
+                isCrouched = false;
             }
         }
         if (isCrouch) {
@@ -403,7 +403,7 @@ public class PlayCtrl : MonoBehaviour
                     forplayer.HandCollider.GetComponent<BoxCollider>().size = new Vector3(1, 0.6f, 1);
                 forplayer.view.GetComponent<Transform>().position = forplayer.DownCam.GetComponent<Transform>().position;
                 isCrouch = false;
-                isCrouch3 = true;
+                isCrouched = true;
             }
         }
     }

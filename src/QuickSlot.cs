@@ -92,7 +92,7 @@ public class QuickSlot : MonoBehaviour
         {
              // The flashlight follows the hand and F toggles it only while the first inventory
              // slot is enabled. Drain continues even if that slot later becomes disabled.
-             if (Inventorys.instence.slotList.Slot[0].enabled)
+             if (Inventorys.instance.slotList.Slot[0].enabled)
             {
                 Itemlist.Itemlist[0].transform.position = HandPlace.transform.position;
                 if (Input.GetKeyDown(KeyCode.F))
@@ -126,9 +126,9 @@ public class QuickSlot : MonoBehaviour
             }
         }
         
-        if (Input.GetKeyDown(KeyCode.Alpha1) && Inventorys.instence.slotList.Slot[0].enabled)
+        if (Input.GetKeyDown(KeyCode.Alpha1) && Inventorys.instance.slotList.Slot[0].enabled)
         {
-            if (Inventorys.instence.slotList.Slot[0])
+            if (Inventorys.instance.slotList.Slot[0])
             {
                 ItemInitPos();
                 obj = GameManager.instance.itemlist.Item[0];
@@ -137,14 +137,14 @@ public class QuickSlot : MonoBehaviour
             }
 
         }
-        else if (Input.GetKeyDown(KeyCode.Alpha2) && Inventorys.instence.slotList.Slot[1].enabled)
+        else if (Input.GetKeyDown(KeyCode.Alpha2) && Inventorys.instance.slotList.Slot[1].enabled)
         {
-            if (Inventorys.instence.slotList.Slot[1])
+            if (Inventorys.instance.slotList.Slot[1])
             {
                 ItemInitPos();
                 // The key shown in slot 2 is picked by Inventorys.KeyNum, which must be a valid
                 // index into itemlist.Key.
-                obj = GameManager.instance.itemlist.Key[Inventorys.instence.KeyNum];
+                obj = GameManager.instance.itemlist.Key[Inventorys.instance.KeyNum];
                 Equip = true;
                 StartCoroutine(SlotAction(slot.slot[1]));
             }

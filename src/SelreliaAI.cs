@@ -20,12 +20,12 @@ public class SelreliaAI : MonoBehaviour
     public PlayerStateUI psui;
     private float timer;
     float resetTimer;
-    private Vector3 snail;
+    private Vector3 lastCheckedPosition;
     private float TraceVolume;
     private int ReSetCount;
     private bool ReSetChk;
     public float tempDetectDistance;
-    private float turmTime;
+    private float hearingPauseTime;
     public bool SelreliaBool;
     public string SelreliaState;
 
@@ -98,11 +98,11 @@ public class SelreliaAI : MonoBehaviour
         // be assigned or the lookup throws.
         PosMaxValue = Dobj.CyclePos.Length;
 
-        // snail holds the position from the last stuck check, starting here.
-        snail = transform.position;
+        // lastCheckedPosition holds the position from the last stuck check, starting here.
+        lastCheckedPosition = transform.position;
     }
     /// <summary>
-    /// Counts stuck checks: each check adds one if the monster is within 0.25 of snail and
+    /// Counts stuck checks: each check adds one if the monster is within 0.25 of lastCheckedPosition and
     /// subtracts one otherwise; above 2 it forces navigation back on and returns to "Normal".
     /// </summary>
     void ReSetSelrelia()
@@ -113,7 +113,7 @@ public class SelreliaAI : MonoBehaviour
         // once.
         if(ReSetChk == true)
         {
-            if (Vector3.Distance(transform.position,snail) < 0.25f)
+            if (Vector3.Distance(transform.position,lastCheckedPosition) < 0.25f)
             {
                 ReSetChk = false;
                 ReSetCount += 1;
@@ -122,7 +122,7 @@ public class SelreliaAI : MonoBehaviour
                 ReSetChk = false;
                 ReSetCount -= 1;
             }
-            snail = transform.position;
+            lastCheckedPosition = transform.position;
 
 
         }
@@ -537,11 +537,11 @@ public class SelreliaAI : MonoBehaviour
     {
         if(SelreliaDetect == false)
         {
-            turmTime += Time.deltaTime;
-            if (turmTime >= 10f)
+            hearingPauseTime += Time.deltaTime;
+            if (hearingPauseTime >= 10f)
             {
                 SelreliaDetect = true;
-                turmTime = 0f;
+                hearingPauseTime = 0f;
             }
         }
 
@@ -678,12 +678,12 @@ public class SelreliaAI : MonoBehaviour
         Dsnd.AiAudio.Play();
         if (GetComponent<Functions>())
         {
-            Functions funtion = GetComponent<Functions>();
-            if (!funtion.anotherAudio.isPlaying)
+            Functions functions = GetComponent<Functions>();
+            if (!functions.anotherAudio.isPlaying)
             {
                 if (SelreliaState == "Normal")
                 {
-                    funtion.AnotherAudioArrayPlay();
+                    functions.AnotherAudioArrayPlay();
                 }
             }
         }

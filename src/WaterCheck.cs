@@ -31,10 +31,10 @@ public class WaterCheck : MonoBehaviour
             fcs.anotheraudiplay();
             if (breathCount >= 5)
             {
-                bloodaMount += 0.2f;
+                bloodAmount += 0.2f;
                 MainCam.enabled = true;
-                MainCam.bloodAmount = bloodaMount;
-                MainCam.distortion = bloodaMount;
+                MainCam.bloodAmount = bloodAmount;
+                MainCam.distortion = bloodAmount;
                 if (breathCount >= 10)
                 {
                     hfpsGm.ShowDeadPanel();
@@ -112,7 +112,7 @@ public class WaterCheck : MonoBehaviour
     public float oxygenSecondoutside;
     public HFPS_GameManager hfpsGm;
     bool inwater;
-    float bloodaMount;
+    float bloodAmount;
     int breathCount;
     public CameraBloodEffect MainCam;
     private void OnTriggerEnter(Collider other) //5\\_환풍구와 산소게이지
@@ -152,7 +152,7 @@ public class WaterCheck : MonoBehaviour
     {
         RedOxygenGageBar.SetActive(false);
         breathCount = 0;
-        bloodaMount = 0;
+        bloodAmount = 0;
         MainCam.bloodAmount = 0;
         MainCam.distortion = 0;
         MainCam.enabled = false;
