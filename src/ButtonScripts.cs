@@ -6,7 +6,7 @@ public class ButtonScripts : MonoBehaviour
 {
     [Header("PAPER TEXT")]
     public TextMeshProUGUI Text2;
-    float fade2;
+    float fadeIn;
 
     [Header("CAMERA MAN")]
     public GameObject cameraman;
@@ -67,9 +67,9 @@ public class ButtonScripts : MonoBehaviour
             {
                 Text2.transform.parent.gameObject.SetActive(true);
                 foranim.GetComponent<Animation>().enabled = false;
-                // fade2 grows without bound; alpha clamps at 1.
-                fade2 += 0.005f;
-                Text2.GetComponent<TextMeshProUGUI>().color = new Color(177, 0, 0, fade2);
+                // fadeIn grows without bound; alpha clamps at 1.
+                fadeIn += 0.005f;
+                Text2.GetComponent<TextMeshProUGUI>().color = new Color(177, 0, 0, fadeIn);
                 cameraman.GetComponent<SWS.splineMove>().enabled = true;
             }
         }

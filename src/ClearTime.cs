@@ -5,16 +5,16 @@ using UnityEngine.UI;
 public class ClearTime : MonoBehaviour
 {
     TextMeshProUGUI tmpu;
-    int set;    
+    int frame;    
     // Start is called before the first frame update
     void Start()
     {
         tmpu = GetComponent<TextMeshProUGUI>();
 
-        // "Frame" is set to 1 by Dramatics.StartAudio; until then no best time is shown.
-        set = PlayerPrefs.GetInt("Frame");
+        // "Frame" is frame to 1 by Dramatics.StartAudio; until then no best time is shown.
+        frame = PlayerPrefs.GetInt("Frame");
       
-        if (set == 1)
+        if (frame == 1)
         {
             int Hour;
             int Minute;

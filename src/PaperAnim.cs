@@ -18,7 +18,7 @@ public class PaperAnim : MonoBehaviour
     /// depends on frame rate.
     /// </summary>
     float fade = 0.5f;
-    float fade2;
+    float fadeIn;
     float timer;
 
     private void Start()
@@ -55,8 +55,8 @@ public class PaperAnim : MonoBehaviour
             // give an alpha of 0.6.
             if(timer >= 7f && timer <= 9f)    
             {
-                fade2 += 0.005f;
-                Text2.GetComponent<Text>().color = new Color(177, 0, 0, fade2);
+                fadeIn += 0.005f;
+                Text2.GetComponent<Text>().color = new Color(177, 0, 0, fadeIn);
             }
             // At 10 seconds both flags are cleared, which ends the intro because Update only runs
             // it while isNewGame is set.

@@ -278,7 +278,7 @@ public class QuickSlot : MonoBehaviour
         foreach (Image img in slot.slot)
         {
             Color temp = img.color;
-            img.color = new Color(temp.r, temp.g, temp.b, (float)b*Percent);
+            img.color = new Color(temp.r, temp.g, temp.b, b*Percent);
         }
     }
 

@@ -241,10 +241,9 @@ public class SaveObjectActive : MonoBehaviour
         }
         else if (at == ActiveType.BatteryImage)
         {
-            // This local variable hides the GameManager class name until the end of this branch.
-            GameObject GameManager = GameObject.FindGameObjectWithTag("GameManager");
+            GameObject gameManager = GameObject.FindGameObjectWithTag("GameManager");
             // The image turns full white only while the item with ID 21 is in the inventory.
-            if (GameManager.GetComponent<Inventory>().CheckItemIDInventory(21))
+            if (gameManager.GetComponent<Inventory>().CheckItemIDInventory(21))
             {
                 GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f);
             }
@@ -267,8 +266,8 @@ public class SaveObjectActive : MonoBehaviour
         }
         else if (at == ActiveType.SullyClothes)
         {
-            GameObject GameManager = GameObject.FindGameObjectWithTag("GameManager");
-            Inventory Inven = GameManager.GetComponent<Inventory>();
+            GameObject gameManager = GameObject.FindGameObjectWithTag("GameManager");
+            Inventory Inven = gameManager.GetComponent<Inventory>();
             // Item ID 50 in the inventory enables the collider of the linked trigger object.
             if (Inven.CheckItemIDInventory(50))
             {

@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class SetFrame : MonoBehaviour
 {
-    int set;
+    int frame;
 
     void Start()
     {
         // Frame is 0 when never stored, which keeps the scene's own rotation.
-        set = PlayerPrefs.GetInt("Frame");
+        frame = PlayerPrefs.GetInt("Frame");
         
-        if(set == 1)
+        if(frame == 1)
         {
             this.transform.rotation = Quaternion.Euler(-136f, -90f, 180f);
         }

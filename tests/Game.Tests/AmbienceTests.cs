@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J16: settings and ambience.</summary>
+/// <summary>Settings and ambience.</summary>
 public class AmbienceTests
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.Video;
 using Xunit;
 
-/// <summary>J15: ending and credits.</summary>
+/// <summary>Ending and credits.</summary>
 public class EndingTests
 {
     [Fact]

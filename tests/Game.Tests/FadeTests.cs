@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J7: screen fades and chapter moves.</summary>
+/// <summary>Screen fades and chapter moves.</summary>
 public class FadeTests
 {
     [Fact]

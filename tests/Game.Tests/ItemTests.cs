@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J11: pickup, inventory and quick slots.</summary>
+/// <summary>Pickup, inventory and quick slots.</summary>
 public class ItemTests
 {
     static PlayerController pc;

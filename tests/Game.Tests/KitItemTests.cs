@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J12: items on the kit inventory; J13: map position.</summary>
+/// <summary>Items on the kit inventory; map position.</summary>
 public class KitItemTests
 {
     static FadeManager fm;

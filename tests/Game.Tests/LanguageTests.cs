@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J5: language; J6: missions and chapter titles.</summary>
+/// <summary>Language; missions and chapter titles.</summary>
 public class LanguageTests
 {
     static LocalizationManager Manager() => World.Make<LocalizationManager>("Localization");

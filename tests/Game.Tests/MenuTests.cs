@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1 main menu and intro, J2 pause menu, J3 save slots, J4 loading screen.</summary>
+/// <summary>Main menu and intro, pause menu, save slots, loading screen.</summary>
 public class MenuTests
 {
     static ButtonScripts Menu()

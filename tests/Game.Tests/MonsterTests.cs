@@ -5,7 +5,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J14: monsters and danger icons.</summary>
+/// <summary>Monsters and danger icons.</summary>
 public class MonsterTests
 {
     static PlayerController pc;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J9: player movement.</summary>
+/// <summary>Player movement.</summary>
 public class PlayerTests
 {
     /// <summary>The player rig as the game scene joins it: camera and height markers under the body.</summary>

@@ -4,7 +4,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J8: story triggers and events.</summary>
+/// <summary>Story triggers and events.</summary>
 public class StoryTests
 {
     static FadeManager fm;

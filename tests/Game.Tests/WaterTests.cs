@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J10: underwater oxygen.</summary>
+/// <summary>Underwater oxygen.</summary>
 public class WaterTests
 {
     [Fact]
