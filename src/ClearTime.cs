@@ -11,7 +11,7 @@ public class ClearTime : MonoBehaviour
     {
         tmpu = GetComponent<TextMeshProUGUI>();
 
-        // "Frame" is frame to 1 by Dramatics.StartAudio; until then no best time is shown.
+        // "Frame" is set to 1 by Dramatics.StartAudio; until then no best time is shown.
         frame = PlayerPrefs.GetInt("Frame");
       
         if (frame == 1)
